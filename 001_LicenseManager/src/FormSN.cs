@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using Ionic.Zip;
 using System.Security.Cryptography.X509Certificates;
 using System.Security.Cryptography;
-using LicenseManager.diagnostic;
 
 namespace LicenseManager
 {

@@ -64,7 +64,7 @@ namespace LicenseManager
 
             this.pictureBox1.Image = imageList1.Images[0];
 
-            labelReminding.Text = String.Format(AppStrings.appMsgRoamingLicenseWarning2, RLMLicenseController.Instance().Product);
+            labelReminding.Text = String.Format(AppStrings.appMsgRoamingLicenseWarning2, RLMLicenseController.Instance.Product);
 
             if (numericUpDownRoamingDays.Value == 0)
             {

@@ -4,7 +4,6 @@ using System.Runtime.InteropServices.ComTypes;
 using System.Security.Cryptography;
 using System.Windows.Forms;
 using Ionic.Zip;
-using LicenseManager.diagnostic;
 using System.Net.NetworkInformation;
 using System.Security.Cryptography.X509Certificates;
 
