@@ -237,7 +237,7 @@ namespace LicenseManager
         {
             File.Copy(licenseFile, Path.Combine(ProductProgramDataPath, Path.GetFileName(licenseFile)), true);
             ResetSession();
-            bool ok = Checkout();
+            Checkout();
             return new LicenseDetails { ProductName = Product, Status = LicenseStatus, Message = ErrorString };
         }
 

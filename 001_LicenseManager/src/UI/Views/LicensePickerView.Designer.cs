@@ -26,6 +26,7 @@ namespace LicenseManager.UI.Views
             this.checkBoxStandAlone = new System.Windows.Forms.CheckBox();
             this.buttonChangeServer = new System.Windows.Forms.Button();
             this.textBoxServerName = new System.Windows.Forms.TextBox();
+            this.buttonBrowse = new System.Windows.Forms.Button();
             this.SuspendLayout();
             // 
             // labelLicenseCount
@@ -120,11 +121,23 @@ namespace LicenseManager.UI.Views
             this.textBoxServerName.Size = new System.Drawing.Size(175, 20);
             this.textBoxServerName.TabIndex = 34;
             // 
+            // buttonBrowse
+            // 
+            this.buttonBrowse.Font = new System.Drawing.Font("Segoe UI", 9F);
+            this.buttonBrowse.Location = new System.Drawing.Point(421, 29);
+            this.buttonBrowse.Name = "buttonBrowse";
+            this.buttonBrowse.Size = new System.Drawing.Size(100, 23);
+            this.buttonBrowse.TabIndex = 35;
+            this.buttonBrowse.Text = "Browse...";
+            this.buttonBrowse.UseVisualStyleBackColor = true;
+            this.buttonBrowse.Click += new System.EventHandler(this.ButtonBrowse_Click);
+            // 
             // LicensePickerView
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.BackColor = System.Drawing.Color.White;
+            this.Controls.Add(this.buttonBrowse);
             this.Controls.Add(this.textBoxServerName);
             this.Controls.Add(this.buttonChangeServer);
             this.Controls.Add(this.checkBoxStandAlone);
@@ -151,5 +164,6 @@ namespace LicenseManager.UI.Views
         private System.Windows.Forms.CheckBox checkBoxStandAlone;
         private System.Windows.Forms.Button buttonChangeServer;
         private System.Windows.Forms.TextBox textBoxServerName;
+        private System.Windows.Forms.Button buttonBrowse;
     }
 }
