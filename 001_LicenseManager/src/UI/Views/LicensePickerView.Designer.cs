@@ -124,7 +124,7 @@ namespace LicenseManager.UI.Views
             // buttonBrowse
             // 
             this.buttonBrowse.Font = new System.Drawing.Font("Segoe UI", 9F);
-            this.buttonBrowse.Location = new System.Drawing.Point(421, 29);
+            this.buttonBrowse.Location = new System.Drawing.Point(307, 29);
             this.buttonBrowse.Name = "buttonBrowse";
             this.buttonBrowse.Size = new System.Drawing.Size(100, 23);
             this.buttonBrowse.TabIndex = 35;
