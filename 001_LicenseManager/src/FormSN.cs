@@ -50,9 +50,6 @@ namespace LicenseManager
             textBoxSN.SetBounds(12, 34, 356, 22);
             buttonOK.SetBounds(212, 70, 75, 25);
             buttonCancel.SetBounds(293, 70, 75, 25);
-            buttonOK.Enabled = false;
-            AcceptButton = buttonOK;
-            CancelButton = buttonCancel;
             StartPosition = FormStartPosition.CenterParent;
         }
 

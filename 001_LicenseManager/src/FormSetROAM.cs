@@ -32,7 +32,6 @@ namespace LicenseManager
             labelMaxValue.SetBounds(270, 96, 70, 20);
             labelVariableName.SetBounds(12, 124, 250, 20);
             numericTexBoxRoamValue.SetBounds(270, 122, 70, 22);
-            numericTexBoxRoamValue.Enabled = false;
             buttonOk.SetBounds(232, 145, 75, 25);
             buttonCancel.SetBounds(313, 145, 75, 25);
             StartPosition = FormStartPosition.CenterParent;

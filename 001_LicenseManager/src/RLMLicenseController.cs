@@ -62,9 +62,6 @@ namespace LicenseManager
         public bool DoesLicenseExpire { get; private set; }
         public bool IsRequestedVersionSupported { get; private set; } = true;
 
-        /// <summary>The license that is checked out, or null.</summary>
-        public LicenseDetails License { get { return m_license; } }
-
         /// <summary>A trial was started on this computer before: its demo license file exists.</summary>
         public bool DemoActivationFileExisted
         {
