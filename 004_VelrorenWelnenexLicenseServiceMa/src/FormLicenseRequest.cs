@@ -41,7 +41,7 @@ namespace Velroren.Welnenex.LicenseServiceManager
             string file = UtilXmlPersist.GetAppPath() + @"\licenseRequest.xml";
             try
             {
-                licenseFileContent = LicenseManager.RLMLicenseController.Instance().ReadFiles(file);
+                licenseFileContent = LicenseManager.RLMLicenseController.Instance.ReadFiles(file);
             }
             catch
             {
@@ -251,7 +251,7 @@ namespace Velroren.Welnenex.LicenseServiceManager
         private string RetrieveMachineInfo()
         {
             // get the machine information
-            MachineInformation info = LicenseManager.RLMLicenseController.Instance().GetMachineInformation();
+            MachineInformation info = LicenseManager.RLMLicenseController.Instance.GetMachineInformation();
             // Two separate sources of machine information are added to the request. The caller at
             // line 270 ignores the returned string and relies on these side effects on
             // m_licenseRequest.
