@@ -82,7 +82,7 @@ namespace PrintReady
                 return DefaultValue;
         }
 
-        public static string GetDimensions (BitmapMetadata metaData, Image image) {
+        public static string GetDimensions (BitmapMetadata metaData, System.Drawing.Image image) {
             // try to get the dimensions from metaData.
             // If that doesn't work use the size of the System.Drawing.Image
             if (GetMetaDataInfo(metaData, "/app1/ifd/exif/subifd:{uint=40962}") != null &&

@@ -318,6 +318,8 @@ namespace PrintReady
             using (System.Drawing.Image imgTemp = System.Drawing.Image.FromFile(imagePath))
             {
                 System.Drawing.Bitmap bitmap = new System.Drawing.Bitmap(imgTemp);
+                // The copy does not always keep the file's resolution, so it is taken over.
+                bitmap.SetResolution(imgTemp.HorizontalResolution, imgTemp.VerticalResolution);
                 // Open XML sizes are in EMUs, 914400 per inch, so pixels divided by dots per inch
                 // gives inches. A 960 pixel wide image at 96 dpi is 10 inches, or 9,144,000 EMUs.
                 width = (long)(bitmap.Width / bitmap.HorizontalResolution * 914400f);

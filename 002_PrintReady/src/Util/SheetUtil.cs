@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using System.Data;
+using DocumentFormat.OpenXml;
 using DocumentFormat.OpenXml.Packaging;
 using DocumentFormat.OpenXml.Spreadsheet;
 using PrintReady.Forms;
@@ -289,10 +290,10 @@ namespace PrintReady.Util
             // Worksheet rows start at 1 and row 1 holds the headers, so a DataTable index of 0
             // maps to sheet row 2. For example, a group whose rows sit at indices 4 to 9 in the
             // shared table charts sheet rows 6 to 11. Because this uses row positions in the full
-            // exportTable, it relies on each group's rows being contiguous there, and on the chart
-            // reading the shared table's rows.
-            chartSheet.DataRangeStart = exportTable.Rows.IndexOf(dataRows.First()) + 2;
-            chartSheet.DataRangeEnd = exportTable.Rows.IndexOf(dataRows.Last())+2;
+            // exportTable, it relies on each group's rows being contiguous there. A group's own
+            // data sheet holds only its rows, from row 2 on.
+            chartSheet.DataRangeStart = useMultipleDataSheets ? 2 : exportTable.Rows.IndexOf(dataRows.First()) + 2;
+            chartSheet.DataRangeEnd = useMultipleDataSheets ? dataRows.Count() + 1 : exportTable.Rows.IndexOf(dataRows.Last())+2;
             if (useMultipleDataSheets)
                 sheets[2*groupIndex + 1] = chartSheet;
             else
