@@ -48,6 +48,12 @@ namespace Infragistics.Win.UltraWinGrid
             EditMode = DataGridViewEditMode.EditOnEnter;
             // a value that no drop-down item holds shows as empty instead of raising an error box
             DataError += (sender, e) => e.ThrowException = false;
+            // a choice made in a drop-down is the cell's value at once
+            CurrentCellDirtyStateChanged += (sender, e) =>
+            {
+                if (IsCurrentCellDirty && CurrentCell is DataGridViewComboBoxCell)
+                    CommitEdit(DataGridViewDataErrorContexts.Commit);
+            };
             DisplayLayout = new UltraGridLayout(this);
             Rows = new RowsCollection(this);
         }
@@ -66,6 +72,7 @@ namespace Infragistics.Win.UltraWinGrid
             {
                 Columns.Clear();
                 CellValueLists.Clear();
+                DisplayLayout.Bands[0].Columns.Clear();
                 foreach (DataColumn dataColumn in ((DataTable)value).Columns)
                     Columns.Add(new DataGridViewTextBoxColumn() { Name = dataColumn.ColumnName, HeaderText = dataColumn.ColumnName, DataPropertyName = dataColumn.ColumnName });
                 base.DataSource = value;
@@ -105,32 +112,17 @@ namespace Infragistics.Win.UltraWinGrid
                 EndEdit();
         }
 
-        /// <summary>A drop-down cell's choices: the text shown and the data value, as the text stored.</summary>
-        internal static DataGridViewComboBoxCell CreateComboBoxCell(ValueList valueList)
+        /// <summary>The texts a drop-down shows; the grid's cells hold the chosen text.</summary>
+        internal static List<string> Choices(ValueList valueList)
         {
-            DataGridViewComboBoxCell cell = new DataGridViewComboBoxCell();
-            SetChoices(cell, valueList);
-            return cell;
+            return valueList.ValueListItems.Select(item => item.DisplayText).ToList();
         }
 
-        internal static void SetChoices(DataGridViewComboBoxCell cell, ValueList valueList)
+        /// <summary>The value list of a cell: its own, else its column's; null for a text cell.</summary>
+        internal ValueList ValueListOf(int rowIndex, string key)
         {
-            cell.DisplayMember = "Text";
-            cell.ValueMember = "Value";
-            cell.DataSource = valueList.ValueListItems.Select(item => new Choice(item.DisplayText, Convert.ToString(item.DataValue))).ToList();
-        }
-
-        internal class Choice
-        {
-            public Choice(string text, string value)
-            {
-                Text = text;
-                Value = value;
-            }
-
-            public string Text { get; }
-
-            public string Value { get; }
+            ValueList valueList;
+            return CellValueLists.TryGetValue(Tuple.Create(rowIndex, key), out valueList) ? valueList : DisplayLayout.Bands[0].Columns[key].ValueListOrNull;
         }
     }
 
@@ -193,24 +185,27 @@ namespace Infragistics.Win.UltraWinGrid
 
         private DataGridViewCell Cell => ((DataGridView)grid).Rows[rowIndex].Cells[key];
 
-        /// <summary>The stored value: a drop-down cell holds its item's data value.</summary>
+        /// <summary>The value: a drop-down cell gives the data value of the item whose text it shows.</summary>
         public object Value
-        {
-            get { return Cell.Value; }
-            set { Cell.Value = Cell is DataGridViewComboBoxCell ? Convert.ToString(value) : value; }
-        }
-
-        /// <summary>The text shown: a drop-down cell shows its item's display text.</summary>
-        public string Text
         {
             get
             {
-                DataGridViewComboBoxCell comboBoxCell = Cell as DataGridViewComboBoxCell;
-                if (comboBoxCell == null)
-                    return Convert.ToString(Cell.Value);
-                UltraGrid.Choice choice = ((List<UltraGrid.Choice>)comboBoxCell.DataSource).FirstOrDefault(item => item.Value == Convert.ToString(Cell.Value));
-                return choice == null ? string.Empty : choice.Text;
+                ValueList valueList = grid.ValueListOf(rowIndex, key);
+                ValueListItem item = valueList == null ? null : valueList.ValueListItems.FirstOrDefault(listItem => listItem.DisplayText == Text);
+                return item != null ? item.DataValue : Cell.Value;
             }
+            set
+            {
+                ValueList valueList = grid.ValueListOf(rowIndex, key);
+                ValueListItem item = valueList == null ? null : valueList.ValueListItems.FirstOrDefault(listItem => Convert.ToString(listItem.DataValue) == Convert.ToString(value));
+                Cell.Value = item != null ? item.DisplayText : valueList != null ? Convert.ToString(value) : value;
+            }
+        }
+
+        /// <summary>The text shown.</summary>
+        public string Text
+        {
+            get { return Convert.ToString(Cell.Value); }
         }
 
         /// <summary>Gives this one cell its own drop-down choices.</summary>
@@ -220,7 +215,7 @@ namespace Infragistics.Win.UltraWinGrid
             {
                 object cellValue = Cell.Value;
                 grid.CellValueLists[Tuple.Create(rowIndex, key)] = value;
-                ((DataGridView)grid).Rows[rowIndex].Cells[key] = UltraGrid.CreateComboBoxCell(value);
+                ((DataGridView)grid).Rows[rowIndex].Cells[key] = new DataGridViewComboBoxCell() { DataSource = UltraGrid.Choices(value) };
                 Cell.Tag = value;
                 Cell.Value = cellValue;
             }
@@ -389,13 +384,18 @@ namespace Infragistics.Win.UltraWinGrid
             get
             {
                 UltraGridColumn column;
-                if (!columns.TryGetValue(key, out column) || column.GridColumn.DataGridView == null)
+                if (!columns.TryGetValue(key, out column))
                     columns[key] = column = new UltraGridColumn(grid, key);
                 return column;
             }
         }
 
         public UltraGridColumn this[int index] => this[grid.Columns[index].Name];
+
+        internal void Clear()
+        {
+            columns.Clear();
+        }
     }
 
     public class UltraGridColumn
@@ -429,11 +429,14 @@ namespace Infragistics.Win.UltraWinGrid
             }
         }
 
+        internal ValueList ValueListOrNull { get; private set; }
+
         /// <summary>Makes every cell of the column a drop-down of the list's items.</summary>
         public ValueList ValueList
         {
             set
             {
+                ValueListOrNull = value;
                 DataGridViewColumn textColumn = GridColumn;
                 DataGridViewComboBoxColumn comboBoxColumn = new DataGridViewComboBoxColumn()
                 {
@@ -441,9 +444,8 @@ namespace Infragistics.Win.UltraWinGrid
                     HeaderText = textColumn.HeaderText,
                     DataPropertyName = textColumn.DataPropertyName,
                     ReadOnly = textColumn.ReadOnly,
-                    CellTemplate = UltraGrid.CreateComboBoxCell(value)
+                    DataSource = UltraGrid.Choices(value)
                 };
-                UltraGrid.SetChoices((DataGridViewComboBoxCell)comboBoxColumn.CellTemplate, value);
                 int index = textColumn.Index;
                 grid.Columns.RemoveAt(index);
                 grid.Columns.Insert(index, comboBoxColumn);

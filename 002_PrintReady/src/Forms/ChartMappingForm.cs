@@ -137,8 +137,8 @@ namespace PrintReady.Forms
 
         private void buttonOK_Click(object sender, System.EventArgs e)
         {
-            // buttonOK has DialogResult.OK set in the designer, so a click would close the form.
-            // Resetting it to None keeps the form open until every row is mapped.
+            // buttonOK carries no DialogResult, since a form closes as soon as its button's result
+            // is set; None keeps the form open until every row is mapped.
             this.DialogResult = System.Windows.Forms.DialogResult.None;
             if (!CheckAllMappingsCompleted()) { /* Leave this Form open */
             }
@@ -536,7 +536,6 @@ namespace PrintReady.Forms
             // buttonOK
             // 
             resources.ApplyResources(this.buttonOK, "buttonOK");
-            this.buttonOK.DialogResult = System.Windows.Forms.DialogResult.OK;
             this.buttonOK.Name = "buttonOK";
             this.buttonOK.UseVisualStyleBackColor = true;
             this.buttonOK.Click += new System.EventHandler(this.buttonOK_Click);

@@ -130,9 +130,8 @@ namespace PrintReady.Forms
 
         private void buttonOK_Click(object sender, EventArgs e)
         {
-            // The OK button carries DialogResult.OK from the designer, so it is cleared first;
-            // otherwise the dialog would close before the background work starts. The result is
-            // set to OK again only in RunWorkerCompleted.
+            // The OK button carries no DialogResult, so the dialog does not close before the
+            // background work starts. The result is set to OK only in RunWorkerCompleted.
             DialogResult = DialogResult.None;
             string selectedTemplate = templateFiles[comboBoxTemplates.SelectedItem.ToString()];
 
@@ -465,7 +464,6 @@ namespace PrintReady.Forms
             // buttonOK
             // 
             resources.ApplyResources(this.buttonOK, "buttonOK");
-            this.buttonOK.DialogResult = System.Windows.Forms.DialogResult.OK;
             this.buttonOK.Name = "buttonOK";
             this.buttonOK.UseVisualStyleBackColor = true;
             this.buttonOK.Click += new System.EventHandler(this.buttonOK_Click);

@@ -186,8 +186,8 @@ namespace PrintReady.Forms
 
         private void buttonOK_Click(object sender, EventArgs e)
         {
-            // buttonOK's designer DialogResult is OK, which would close the form right after this
-            // click. Clearing it keeps the form open until the worker completes.
+            // buttonOK carries no DialogResult, which would close the form right after this click;
+            // None keeps the form open until the worker completes.
             DialogResult = DialogResult.None;
 
             //Set chart mappings and settings
