@@ -37,20 +37,6 @@ namespace LicenseManager
         public FormSN()
         {
             InitializeComponent();
-            LayoutControls();
-        }
-
-        /// <summary>
-        /// Places the controls; the form's resources hold only its texts.
-        /// </summary>
-        private void LayoutControls()
-        {
-            ClientSize = new Size(380, 105);
-            label1.SetBounds(12, 12, 356, 18);
-            textBoxSN.SetBounds(12, 34, 356, 22);
-            buttonOK.SetBounds(212, 70, 75, 25);
-            buttonCancel.SetBounds(293, 70, 75, 25);
-            StartPosition = FormStartPosition.CenterParent;
         }
 
         private LicenseValidationHelper lvh = new LicenseValidationHelper();

@@ -15,26 +15,6 @@ namespace LicenseManager
         public FormSetROAM()
         {
             InitializeComponent();
-            LayoutControls();
-        }
-
-        /// <summary>
-        /// Places the controls; the form's resources hold only its texts.
-        /// </summary>
-        private void LayoutControls()
-        {
-            ClientSize = new System.Drawing.Size(400, 175);
-            pictureBox1.SetBounds(12, 12, 32, 32);
-            labelReminding.SetBounds(56, 12, 332, 45);
-            label1.SetBounds(12, 68, 250, 20);
-            numericUpDownRoamingDays.SetBounds(270, 66, 70, 22);
-            label3.SetBounds(12, 96, 250, 20);
-            labelMaxValue.SetBounds(270, 96, 70, 20);
-            labelVariableName.SetBounds(12, 124, 250, 20);
-            numericTexBoxRoamValue.SetBounds(270, 122, 70, 22);
-            buttonOk.SetBounds(232, 145, 75, 25);
-            buttonCancel.SetBounds(313, 145, 75, 25);
-            StartPosition = FormStartPosition.CenterParent;
         }
 
         /// <summary>

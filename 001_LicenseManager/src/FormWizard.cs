@@ -39,28 +39,6 @@ namespace LicenseManager
         public FormWizard()
         {
             InitializeComponent();
-            LayoutControls();
-        }
-
-        /// <summary>
-        /// Places the controls; the form's resources hold only its texts.
-        /// </summary>
-        private void LayoutControls()
-        {
-            ClientSize = new System.Drawing.Size(600, 320);
-            StartPosition = FormStartPosition.CenterScreen;
-            splitContainerMain.Dock = DockStyle.Fill;
-            splitContainerMain.FixedPanel = FixedPanel.Panel1;
-            splitContainerMain.SplitterDistance = 130;
-            pictureBox1.Dock = DockStyle.Fill;
-            splitContainerRight.Dock = DockStyle.Fill;
-            splitContainerRight.Orientation = Orientation.Horizontal;
-            splitContainerRight.FixedPanel = FixedPanel.Panel2;
-            splitContainerRight.SplitterDistance = 260;
-            foreach (Control page in splitContainerRight.Panel1.Controls)
-                page.Dock = DockStyle.Fill;
-            button2ndOption.SetBounds(200, 12, 110, 28);
-            buttondefault.SetBounds(320, 12, 110, 28);
         }
 
         /// <summary>
