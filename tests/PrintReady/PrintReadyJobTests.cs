@@ -120,7 +120,7 @@ namespace Tests.PrintReady
         public void P2_ChartMappingFormPrefillsMatchesAndStaysOpenWhileARowIsUnmapped()
         {
             using (ChartMappingForm form = new ChartMappingForm(new List<string> { "Calcium", "Chloride" }, new List<string> { "Sample Date" },
-                Path.Combine(TestFiles.Templates, "TimeSeries.xlsx"), "Data", "Chart"))
+                TestFiles.CopyTemplate("TimeSeries.xlsx"), "Data", "Chart"))
             {
                 form.Show();
                 UltraGrid grid = TestFiles.Find<UltraGrid>(form);
