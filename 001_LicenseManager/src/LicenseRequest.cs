@@ -24,6 +24,8 @@ namespace LicenseManager
         public string HostName { get; set; }
         public string UserName { get; set; }
         public string OperatingSystem { get; set; }
+        /// <summary>IP and Ethernet addresses, separated by spaces.</summary>
+        public string NetworkAddresses { get; set; }
         /// <summary>The license manager's id of this computer; null when it gives none.</summary>
         public string HostId { get; set; }
 
@@ -33,6 +35,7 @@ namespace LicenseManager
             sb.AppendLine("Host name: " + HostName);
             sb.AppendLine("User name: " + UserName);
             sb.AppendLine("Operating system: " + OperatingSystem);
+            sb.AppendLine("Network addresses: " + NetworkAddresses);
             if (!string.IsNullOrEmpty(HostId))
                 sb.AppendLine("Host id: " + HostId);
             return sb.ToString();
@@ -60,9 +63,11 @@ namespace LicenseManager
                 StringOfMachineInformation += info.ToString();
         }
 
+        /// <summary>Adds the information unless the text already holds it.</summary>
         public void AddFullMachineInfo(MachineInformation info)
         {
-            AddMachineInformation(info);
+            if (info != null && !StringOfMachineInformation.Contains(info.ToString()))
+                AddMachineInformation(info);
         }
 
         public override string ToString()

@@ -13,7 +13,7 @@ namespace LicenseManager
     /// Checks the product's license out through the license manager client when the host starts,
     /// leads the user through the wizard when it is refused, and gives the host its license menu.
     /// </summary>
-    public class RLMLicenseController
+    public class RLMLicenseController : IRLMLicenseService
     {
         private const string ServerConnectionFile = "server.lic";
         private const int ServerPort = 5053;
@@ -61,6 +61,8 @@ namespace LicenseManager
         public bool DoesDemoExpire { get; private set; }
         public bool DoesLicenseExpire { get; private set; }
         public bool IsRequestedVersionSupported { get; private set; } = true;
+        string IRLMLicenseService.GetErrorString { get { return ErrorString; } }
+        int IRLMLicenseService.ExpiredDays { get { return LicenseRoaming.Instance().ExpirationDays; } }
 
         /// <summary>A trial was started on this computer before: its demo license file exists.</summary>
         public bool DemoActivationFileExisted
@@ -118,7 +120,7 @@ namespace LicenseManager
         /// <summary>
         /// Carries out the wizard's choice; false when the check is over (continue or cancel).
         /// </summary>
-        internal bool NextStep(FormWizard.Result option, bool checkedOut)
+        public bool NextStep(FormWizard.Result option, bool checkedOut)
         {
             switch (option)
             {
@@ -328,13 +330,9 @@ namespace LicenseManager
         public MachineInformation GetMachineInformation()
         {
             EnsureSession();
-            return new MachineInformation
-            {
-                HostName = Environment.MachineName,
-                UserName = Environment.UserName,
-                OperatingSystem = Environment.OSVersion.ToString(),
-                HostId = m_session.TryGetRehostHostid(out string hostid) ? hostid : null,
-            };
+            MachineInformation info = HostIdController.Instance().GetWholeMachineInfo();
+            info.HostId = m_session.TryGetRehostHostid(out string hostid) ? hostid : null;
+            return info;
         }
 
         /// <summary>

@@ -65,7 +65,7 @@ namespace LicenseManager
         /// Writes the message as an .eml file and opens it with the program the machine has for
         /// mail, trying up to the given number of times; true when the mail program took it.
         /// </summary>
-        private static bool SendSupportMail(string subject, string body, string licenseFilePath, int tries)
+        public static bool SendSupportMail(string subject, string body, string licenseFilePath, int tries)
         {
             string folder = Path.Combine(Path.GetTempPath(), "LicenseSupportMail" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(folder);
