@@ -2,6 +2,7 @@ namespace Velroren.Welnenex.LicenseServiceManager
 {
     using System;
     using System.Windows.Forms;
+    using LicenseManager;
 
     public class FormWizard : System.Windows.Forms.Form
     {
@@ -376,10 +377,10 @@ namespace Velroren.Welnenex.LicenseServiceManager
             this.splitContainerMain = new System.Windows.Forms.SplitContainer();
             this.pictureBox1 = new System.Windows.Forms.PictureBox();
             this.splitContainerRight = new System.Windows.Forms.SplitContainer();
-            this.userControlOnlineRegistration1 = new Velroren.Welnenex.LicenseServiceManager.UserControlOnlineRegistration();
-            this.userControlTroubleShooting1 = new Velroren.Welnenex.LicenseServiceManager.UserControlTroubleShooting();
-            this.userControlActivation1 = new Velroren.Welnenex.LicenseServiceManager.UserControlActivation();
-            this.userControlRemind1 = new Velroren.Welnenex.LicenseServiceManager.UserControlRemind();
+            this.userControlOnlineRegistration1 = new LicenseManager.UserControlOnlineRegistration();
+            this.userControlTroubleShooting1 = new LicenseManager.UserControlTroubleShooting();
+            this.userControlActivation1 = new LicenseManager.UserControlActivation();
+            this.userControlRemind1 = new LicenseManager.UserControlRemind();
             this.buttondefault = new System.Windows.Forms.Button();
             this.button2ndOption = new System.Windows.Forms.Button();
             this.splitContainerMain.Panel1.SuspendLayout();
