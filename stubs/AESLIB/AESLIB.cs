@@ -39,7 +39,7 @@ namespace AESLIB
          return string.Empty;
       }
 
-      /// <summary>Reads a value of SOFTWARE\vendor\product from the machine's registry; null when absent.</summary>
+      /// <summary>Reads a value of SOFTWARE\vendor\product from the machine's registry; an empty string when absent.</summary>
       public object GetAppliedExpertSytemRegSetting(string productName, string valueName, string vendor)
       {
          using (RegistryKey key = Registry.LocalMachine.OpenSubKey("SOFTWARE\\" + vendor + "\\" + productName))
