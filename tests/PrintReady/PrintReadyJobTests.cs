@@ -47,10 +47,10 @@ namespace Tests.PrintReady
             ((Button)dialog.AcceptButton).PerformClick();
         }
 
-        internal static PrintReadySheet[] MakeSheets(string workbook, DataTable query, bool multipleDataSheets)
+        internal static PrintReadySheet[] MakeSheets(string workbook, DataTable query, bool multipleDataSheets, string groupBy = "Station")
         {
             return TestFiles.AnswerDialogs<ChartMappingForm, PrintReadySheet[]>(MapDateAndAccept,
-                () => SheetUtil.MakeSheets(workbook, "Data", "Chart", query, "Sample Date", "Parameter", "Value", "Station", multipleDataSheets));
+                () => SheetUtil.MakeSheets(workbook, "Data", "Chart", query, "Sample Date", "Parameter", "Value", groupBy, multipleDataSheets));
         }
 
         private static string CellText(SpreadsheetDocument document, string sheetName, string address)
@@ -106,9 +106,14 @@ namespace Tests.PrintReady
         }
 
         [Fact]
-        public void P1_CancellingTheMappingDialogLeavesNoSheets()
+        public void P1_UngroupedChartReadsEveryDataRowAndCancellingLeavesNoSheets()
         {
             string workbook = TestFiles.CopyTemplate("TimeSeries.xlsx");
+            Assert.True(SheetUtil.AddSheets(workbook, MakeSheets(workbook, Query(), false, null)));
+            using (SpreadsheetDocument document = SpreadsheetDocument.Open(workbook, false))
+                Assert.Equal("'Data'!$B$2:$B$4", Series(document, "Chart")[0].GetFirstChild<Values>().NumberReference.Formula.Text);
+
+            workbook = TestFiles.CopyTemplate("TimeSeries.xlsx");
             PrintReadySheet[] sheets = TestFiles.AnswerDialogs<ChartMappingForm, PrintReadySheet[]>(dialog => ((Button)dialog.CancelButton).PerformClick(),
                 () => SheetUtil.MakeSheets(workbook, "Data", "Chart", Query(), "Sample Date", "Parameter", "Value", null, false));
 

@@ -1,7 +1,10 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using DocumentFormat.OpenXml.Packaging;
+using DocumentFormat.OpenXml.Spreadsheet;
+using PrintReady.Forms;
 using PrintReady.Util;
 using Xunit;
 
@@ -46,6 +49,30 @@ namespace Tests.PrintReady
             Assert.Equal(numbers, letters.Select(ExcelUtil.GetColumnNumberFromLetter));
             Assert.Equal(30, ExcelUtil.GetColumnNumber("AD12"));
             Assert.Equal(12U, ExcelUtil.GetRowNumber("AD12"));
+        }
+
+        [Fact]
+        public void ChartMappingTakesTheChosenTemplateColumnsWhenATitleRowStandsAboveTheHeaders()
+        {
+            string template = TestFiles.CopyTemplate("TimeSeries.xlsx");
+            using (SpreadsheetDocument document = SpreadsheetDocument.Open(template, true))
+            {
+                document.WorkbookPart.SharedStringTablePart.SharedStringTable.AppendChild(new SharedStringItem(new Text("Groundwater data")));
+                SheetData data = ExcelUtil.GetWorksheetPart(document, "Data").Worksheet.GetFirstChild<SheetData>();
+                Row headers = data.GetFirstChild<Row>();
+                headers.RowIndex = 2;
+                foreach (Cell cell in headers.Elements<Cell>())
+                    cell.CellReference = cell.CellReference.Value.Replace("1", "2");
+                data.PrependChild(new Row(new Cell() { CellReference = "A1", DataType = CellValues.SharedString, CellValue = new CellValue("4") }) { RowIndex = 1 });
+            }
+
+            using (ChartMappingForm form = new ChartMappingForm(new List<string> { "Calcium", "Chloride" }, new List<string> { "Sample Date" }, template, "Data", "Chart"))
+            {
+                form.Show();
+                PrintReadyJobTests.MapDateAndAccept(form);
+                Assert.Equal("Sample Date", form.DateMapping.TargetName);
+                Assert.Equal(new[] { "Calcium", "Chloride" }, form.BaseChartMappings[0].ColumnMappings.Select(m => m.TargetName));
+            }
         }
 
         [Fact]

@@ -316,8 +316,7 @@ namespace PrintReady.Forms
 
         /// <summary>
         /// Every shared-string cell on the data sheet, in any row, becomes a candidate target.
-        /// Index is the cell's position within its own row's cell list, not its position in
-        /// allTargets.
+        /// Index is its position in allTargets.
         /// </summary>
         private void GetAllTargetInfo(string excelTemplatePath, string dataSheetName)
         {
@@ -350,7 +349,7 @@ namespace PrintReady.Forms
                             cm = new ColumnMapping();
                             cm.TargetName = sharedStrings[int.Parse(cells[column].CellValue.Text)].Text.Text;
                             cm.OriginalColumnNumber = ExcelUtil.GetColumnNumber(cells[column].CellReference);
-                            allTargets.Add(new MappingWrapper(cm, column));
+                            allTargets.Add(new MappingWrapper(cm, allTargets.Count));
                         }
                     }
                 }

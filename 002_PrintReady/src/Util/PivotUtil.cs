@@ -27,7 +27,7 @@ namespace PrintReady.Util {
             // placeholder.
             pivotTableCacheDefinitionPart1.PivotCacheDefinition = new PivotCacheDefinition()
             {
-               Id = document.WorkbookPart.GetIdOfPart(Cachepart1),
+               Id = Cachepart1.GetIdOfPart(pivtableCacheRecordsPart1),
                EnableRefresh = true,
                RefreshOnLoad = true,
                RefreshedBy = "Author",

@@ -69,7 +69,7 @@ namespace PrintReady.Util
                 chartSheet.DataRangeStart = 2;
                 // The last data row is row count + 1, since row 1 holds the headers. This throws
                 // on an empty table because Last() has no element.
-                chartSheet.DataRangeEnd = exportTable.Rows.IndexOf(exportTable.AsEnumerable().Last()) + 1;
+                chartSheet.DataRangeEnd = exportTable.Rows.IndexOf(exportTable.AsEnumerable().Last()) + 2;
                 sheets[1] = chartSheet;
             }
             else
