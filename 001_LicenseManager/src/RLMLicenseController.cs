@@ -314,7 +314,10 @@ namespace LicenseManager
             errMsg = RLM.rlm_errstring(rlmError);
             EventLogger.LogMessage($"Release of {product} {version}: status {rlmError}");
             if (rlmError != 0)
+            {
+                ErrorString = errMsg;
                 return false;
+            }
             m_session.Checkin();
             m_license = null;
             new LicenseValidationHelper().RemoveSerialNumber(Product, version);

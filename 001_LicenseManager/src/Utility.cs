@@ -79,6 +79,7 @@ namespace LicenseManager
                 message.Headers.Add("X-Unsent", "1");
                 using (var client = new SmtpClient { DeliveryMethod = SmtpDeliveryMethod.SpecifiedPickupDirectory, PickupDirectoryLocation = folder })
                     client.Send(message);
+                message.Attachments.Dispose();
             }
 
             string eml = Directory.GetFiles(folder, "*.eml")[0];

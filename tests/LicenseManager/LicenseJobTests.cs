@@ -136,6 +136,7 @@ namespace Tests.LicenseManagerTests
         public void L5_Release_RefusedByStandIn_TryAgainCountsTries()
         {
             var c = Lm.Controller();
+            Assert.False(c.Checkout());
             Assert.Contains("3 more times", Lm.Get<Label>(new LicenseReleaseConfirmView(3), "labelRemainingRehosts").Text);
             using (var form = c.CreateLicenseWizard(new LicenseReleaseConfirmView(1)))
             {
@@ -147,6 +148,7 @@ namespace Tests.LicenseManagerTests
                 Lm.Call(view, "ButtonTryAgain_Click", null, EventArgs.Empty);
                 Lm.Call(view, "ButtonTryAgain_Click", null, EventArgs.Empty);
                 Assert.EndsWith("Number of times tried: 2", Lm.Get<Label>(view, "labelLicenseReleaseMsg").Text);
+                Assert.Equal(RLM.rlm_errstring(RLM.RLM_EL_NO_SERV), c.ErrorString);
             }
         }
 

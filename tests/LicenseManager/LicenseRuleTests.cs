@@ -197,6 +197,9 @@ namespace Tests.LicenseManagerTests
             EventLogger.LogMessage(marker);
             Assert.Contains(marker, File.ReadAllText(Utility.LogFilePath));
             Assert.StartsWith(Utility.CurrentUserProductDataPath, Utility.LogFilePath);
+            Utility.SendSupportMail("Support", "Log attached.", null, 1);
+            EventLogger.LogMessage(marker + " after mail");
+            Assert.Contains(marker + " after mail", File.ReadAllText(Utility.LogFilePath));
 
             var list = new ListLogger();
             EventLogger.ClearLoggers();

@@ -197,7 +197,7 @@ namespace LicenseManager.UI.Views
                     sourceFile = ofDlgObj.FileName;
                 }
                 FileInfo fileInfo = new FileInfo(sourceFile);
-                string licensePath = UtilXmlPersist.GetAppPath() + "\\" + fileInfo.Name;
+                string licensePath = Path.Combine(UtilXmlPersist.GetAppPath(), fileInfo.Name);
 
                 // The comparison ignores case and surrounding spaces, so a file picked from the
                 // application folder is not copied onto itself. File.Copy does not overwrite, so
