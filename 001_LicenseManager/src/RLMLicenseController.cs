@@ -52,7 +52,7 @@ namespace LicenseManager
         /// <summary>The machine-wide folder of the product's license files.</summary>
         public string ProductProgramDataPath { get; private set; } = string.Empty;
 
-        /// <summary>Why the last check-out was refused; empty when it succeeded.</summary>
+        /// <summary>Why the last check-out or release was refused; empty after a check-out that succeeded.</summary>
         public string ErrorString { get; private set; } = string.Empty;
         /// <summary>Status of the last check-out, 0 when it succeeded.</summary>
         public int LicenseStatus { get; private set; }

@@ -54,11 +54,26 @@ namespace Infragistics.Win.UltraWinGrid
                 if (IsCurrentCellDirty && CurrentCell is DataGridViewComboBoxCell)
                     CommitEdit(DataGridViewDataErrorContexts.Commit);
             };
+            // so is a clicked choice that the drop-down showed as chosen already, which makes no dirty cell
+            EditingControlShowing += (sender, e) =>
+            {
+                ComboBox comboBox = e.Control as ComboBox;
+                if (comboBox != null)
+                {
+                    comboBox.SelectionChangeCommitted -= CommitChoice;
+                    comboBox.SelectionChangeCommitted += CommitChoice;
+                }
+            };
             DisplayLayout = new UltraGridLayout(this);
             Rows = new RowsCollection(this);
         }
 
         public event InitializeLayoutEventHandler InitializeLayout;
+
+        private void CommitChoice(object sender, EventArgs e)
+        {
+            CommitEdit(DataGridViewDataErrorContexts.Commit);
+        }
 
         public UltraGridLayout DisplayLayout { get; }
 
