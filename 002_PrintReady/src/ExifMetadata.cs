@@ -44,6 +44,9 @@ namespace PrintReady
         private static string ExtractExifRational(ulong exifValue)
         {
             // the lower 32 bits hold the numerator and the upper 32 bits hold the denominator [2 in 1].
+            // A zero denominator is how cameras store an unknown value.
+            if ((exifValue >> 32) == 0)
+                return DefaultValue;
             if ((int)(exifValue & 0xFFFFFFFF) / (int)((exifValue & 0xFFFFFFFF00000000) >> 32) * (int)((exifValue & 0xFFFFFFFF00000000) >> 32) == (int)(exifValue & 0xFFFFFFFF))
                 return ((decimal)(exifValue & 0xFFFFFFFF) / (decimal)((exifValue & 0xFFFFFFFF00000000) >> 32)).ToString();
             else
@@ -172,6 +175,8 @@ namespace PrintReady
                 // Tag 37378 is an APEX aperture value, and the f-number is 2 to the power of half
                 // of it. A value of 4 gives 2^2 = 4, shown as "f/4". A value of 5 gives about
                 // 5.66, shown as "f/5.7".
+                if (((ulong)GetMetaDataInfo(metaData, "/app1/ifd/exif/subifd:{uint=37378}") >> 32) == 0)
+                    return DefaultValue;
                 double apertureValue = (double)ExtractExifDecimal((ulong)GetMetaDataInfo(metaData, "/app1/ifd/exif/subifd:{uint=37378}"));
                 double result = Math.Pow(2, (double)apertureValue / 2);
                 // The "#.#" format keeps at most one decimal and drops a trailing ".0".

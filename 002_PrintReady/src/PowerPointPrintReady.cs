@@ -63,8 +63,9 @@ namespace PrintReady
             // Where the shape should be
             Int64Value x = 100000;
             Int64Value y = 1000000;
-            // Shape ids count up from 0 for each tag, and the shape name carries the same number.
-            UInt32Value shapeId = 0;
+            // Shape ids count up for each tag from one past the highest id already on the slide,
+            // and the shape name carries the same number.
+            UInt32Value shapeId = m_slideTemplate.Slide.Descendants<NonVisualDrawingProperties>().Max(p => p.Id.Value) + 1;
 
             // Add the tags to the first page
             foreach (string tag in tagList)
@@ -260,11 +261,12 @@ namespace PrintReady
         private void DeleteTemplateSlide()
         {
             var slideIdList = m_document.PresentationPart.Presentation.SlideIdList;
+            string templateId = m_document.PresentationPart.GetIdOfPart(m_slideTemplate);
 
             //Find the slide and delete it.
             foreach (SlideId slide in slideIdList.ChildElements)
             {
-                if (slide.RelationshipId.Value.Equals("rId2"))
+                if (slide.RelationshipId.Value.Equals(templateId))
                     slideIdList.RemoveChild<SlideId>(slide);
             }
             m_document.PresentationPart.DeletePart(m_slideTemplate);
@@ -301,7 +303,8 @@ namespace PrintReady
             SlidePart slidePart = parent.AddNewPart<SlidePart>("newSlide" + m_slideId);
 
             // Create the slide by copying content and XML parts from the original slide.
-            slidePart.FeedData(m_slideTemplate.GetStream(FileMode.Open));
+            using (Stream templateStream = m_slideTemplate.GetStream(FileMode.Open))
+                slidePart.FeedData(templateStream);
             // The copied XML refers to the layout and images by the template's relationship ids,
             // so the parts are re-added under those same ids to keep the references valid.
             slidePart.AddPart(m_slideTemplate.SlideLayoutPart, m_slideTemplate.GetIdOfPart(m_slideTemplate.SlideLayoutPart));
@@ -316,8 +319,8 @@ namespace PrintReady
             long height;
 
             using (System.Drawing.Image imgTemp = System.Drawing.Image.FromFile(imagePath))
+            using (System.Drawing.Bitmap bitmap = new System.Drawing.Bitmap(imgTemp))
             {
-                System.Drawing.Bitmap bitmap = new System.Drawing.Bitmap(imgTemp);
                 // The copy does not always keep the file's resolution, so it is taken over.
                 bitmap.SetResolution(imgTemp.HorizontalResolution, imgTemp.VerticalResolution);
                 // Open XML sizes are in EMUs, 914400 per inch, so pixels divided by dots per inch
@@ -487,6 +490,7 @@ namespace PrintReady
             // pixel icon at 96 dpi gives 457,200 EMUs.
             imageWidthEMU = (long)(bitmap.Width / bitmap.HorizontalResolution * 914400f);
             imageHeightEMU = (long)(bitmap.Height / bitmap.VerticalResolution * 914400f);
+            bitmap.Dispose();
 
             // The image bytes go into the part exactly as they are in the file. Only the size is
             // taken from the decoded bitmap.

@@ -53,6 +53,39 @@ namespace Tests.PrintReady
                 () => SheetUtil.MakeSheets(workbook, "Data", "Chart", query, "Sample Date", "Parameter", "Value", groupBy, multipleDataSheets));
         }
 
+        /// <summary>
+        /// Shows a template mapping dialog; once shown, choose(dialog) picks as a user would and OK is
+        /// pressed; the chart mapping is accepted with the date mapped; a message box is closed, its
+        /// caption kept, and the dialog then cancelled. Returns the dialog's result.
+        /// </summary>
+        internal static DialogResult RunMappingForm(Form form, Action<Form> choose, List<string> messageBoxes)
+        {
+            HashSet<Form> answered = new HashSet<Form>();
+            return TestFiles.AnswerDialogs<Form, DialogResult>(dialog =>
+            {
+                if (dialog == form && messageBoxes.Count > 0) dialog.DialogResult = DialogResult.Cancel;
+                if (!answered.Add(dialog)) return;
+                if (dialog == form)
+                    dialog.BeginInvoke(new Action(() =>
+                    {
+                        choose(dialog);
+                        ((Button)dialog.AcceptButton).PerformClick();
+                    }));
+                else if (dialog is ChartMappingForm)
+                    dialog.BeginInvoke(new Action(() => MapDateAndAccept((ChartMappingForm)dialog)));
+                else
+                {
+                    messageBoxes.Add(dialog.Text);
+                    dialog.Close();
+                }
+            }, form.ShowDialog);
+        }
+
+        private static T Named<T>(Form form, string name) where T : System.Windows.Forms.Control
+        {
+            return (T)form.Controls.Find(name, true).Single();
+        }
+
         private static string CellText(SpreadsheetDocument document, string sheetName, string address)
         {
             Cell cell = ExcelUtil.GetWorksheetPart(document, sheetName).Worksheet.Descendants<Cell>().First(c => c.CellReference == address);
@@ -70,12 +103,23 @@ namespace Tests.PrintReady
         public void P1_GroupedWorkbookHasDataRowsAndOneChartSheetPerStationPointingAtItsRows()
         {
             string workbook = TestFiles.CopyTemplate("TimeSeries.xlsx");
+            using (SpreadsheetDocument document = SpreadsheetDocument.Open(workbook, true))
+            {
+                // a table on the chart sheet, which every station's copy takes over
+                WorksheetPart chart = ExcelUtil.GetWorksheetPart(document, "Chart");
+                TableDefinitionPart table = chart.AddNewPart<TableDefinitionPart>();
+                table.Table = new Table(new TableColumns(new TableColumn() { Id = 1, Name = "Well" }) { Count = 1 }) { Id = 1, Name = "Wells", DisplayName = "Wells", Reference = "A1:A2" };
+                chart.Worksheet.Append(new TableParts(new TablePart() { Id = chart.GetIdOfPart(table) }) { Count = 1 });
+            }
             PrintReadySheet[] sheets = MakeSheets(workbook, Query(), false);
 
             Assert.True(SheetUtil.AddSheets(workbook, sheets));
             using (SpreadsheetDocument document = SpreadsheetDocument.Open(workbook, false))
             {
                 Assert.Equal(new[] { "Data", "MW-1 Chart", "MW-2 Chart" }, document.WorkbookPart.Workbook.Descendants<Sheet>().Select(s => s.Name.Value));
+                Table[] tables = document.WorkbookPart.WorksheetParts.SelectMany(part => part.TableDefinitionParts).Select(part => part.Table).ToArray();
+                Assert.Equal(2, tables.Select(t => t.Id.Value).Distinct().Count());
+                Assert.Equal(2, tables.Select(t => t.Name.Value).Distinct().Count());
                 Assert.Equal(new[] { "Station", "Sample Date", "Calcium", "Chloride" }, new[] { "A1", "B1", "C1", "D1" }.Select(a => CellText(document, "Data", a)));
                 Assert.Equal("MW-2", CellText(document, "Data", "A7"));
                 Assert.Equal("30", CellText(document, "Data", "C7"));
@@ -122,6 +166,31 @@ namespace Tests.PrintReady
         }
 
         [Fact]
+        public void P1_TemplateMappingFormMarksTheQuerysNondetectsAndShowsAFailureWithoutClosing()
+        {
+            List<string> messageBoxes = new List<string>();
+            Action<Form> choose = dialog =>
+            {
+                Named<ComboBox>(dialog, "comboBoxTemplates").SelectedItem = "TimeSeries.xlsx";
+                Named<ComboBox>(dialog, "comboBoxSeriesGrouping").SelectedItem = "Parameter";
+                Named<CheckBox>(dialog, "checkBoxGrouping").Checked = true;
+            };
+            using (TemplateMappingForm form = new TemplateMappingForm(Query(), TestFiles.Templates, TestFiles.NewFolder(), hasNondetectColumn: true))
+            {
+                Assert.Equal(DialogResult.OK, RunMappingForm(form, choose, messageBoxes));
+                using (SpreadsheetDocument document = SpreadsheetDocument.Open(form.CreatedTempExcelFile, false))
+                    Assert.Equal(AquaChemUtil.NondetectMarkerSize, Series(document, "MW-1 Chart")[0].Elements<DataPoint>().Single().Marker.Size.Val.Value);
+            }
+
+            // the caller says the query has non-detect flags, but it has none
+            DataTable query = Query();
+            query.Columns.Remove("Non-detect");
+            using (TemplateMappingForm form = new TemplateMappingForm(query, TestFiles.Templates, TestFiles.NewFolder(), hasNondetectColumn: true))
+                Assert.Equal(DialogResult.Cancel, RunMappingForm(form, choose, messageBoxes));
+            Assert.Equal(new[] { "Error" }, messageBoxes);
+        }
+
+        [Fact]
         public void P2_ChartMappingFormPrefillsMatchesAndStaysOpenWhileARowIsUnmapped()
         {
             using (ChartMappingForm form = new ChartMappingForm(new List<string> { "Calcium", "Chloride" }, new List<string> { "Sample Date" },
@@ -145,6 +214,17 @@ namespace Tests.PrintReady
                 Assert.Equal("Sample Date", form.DateMapping.SourceName);
                 Assert.Equal(new[] { "Calcium", "Calcium" }, form.BaseChartMappings[0].ColumnMappings.Select(m => m.SourceName));
                 Assert.Equal(new[] { 2, 3 }, form.BaseChartMappings[0].ColumnMappings.Select(m => m.OriginalColumnNumber));
+            }
+
+            // a series named after no column of the data sheet leaves its row for the user
+            string template = TestFiles.CopyTemplate("TimeSeries.xlsx");
+            using (SpreadsheetDocument document = SpreadsheetDocument.Open(template, true))
+                ExcelUtil.GetWorksheetPart(document, "Chart").DrawingsPart.ChartParts.Single().ChartSpace.Descendants<StringPoint>().Last().NumericValue.Text = "Sodium";
+            using (ChartMappingForm form = new ChartMappingForm(new List<string> { "Calcium", "Chloride" }, new List<string> { "Sample Date" }, template, "Data", "Chart"))
+            {
+                form.Show();
+                Assert.Equal("Calcium", TestFiles.Find<UltraGrid>(form).Rows[1].Cells["Template column"].Text);
+                Assert.Equal("", TestFiles.Find<UltraGrid>(form).Rows[2].Cells["Template column"].Text);
             }
         }
 
@@ -171,6 +251,17 @@ namespace Tests.PrintReady
                 Assert.Empty(Series(document, "MW-1 Chart")[1].Elements<DataPoint>());
                 Assert.Empty(Series(document, "MW-2 Chart").SelectMany(s => s.Elements<DataPoint>()));
             }
+
+            // the user ticks Non-detect for a query without non-detect flags
+            query.Columns.Remove("Non-detect");
+            List<string> messageBoxes = new List<string>();
+            using (ChemicalTemplateMappingForm form = new ChemicalTemplateMappingForm(query, TestFiles.Templates, TestFiles.NewFolder()))
+                Assert.Equal(DialogResult.Cancel, RunMappingForm(form, dialog =>
+                {
+                    Named<ComboBox>(dialog, "comboBoxTemplates").SelectedItem = "Chemistry.xlsx";
+                    Named<CheckBox>(dialog, "checkBoxNonDetect").Checked = true;
+                }, messageBoxes));
+            Assert.Equal(new[] { "Error" }, messageBoxes);
         }
 
         [Fact]
@@ -182,6 +273,12 @@ namespace Tests.PrintReady
             {
                 bitmap.SetResolution(96, 96);
                 bitmap.Save(imagePath, ImageFormat.Png);
+            }
+            using (PresentationDocument document = PresentationDocument.Open(presentation, true))
+            {
+                // a template whose slide has another relationship id than the shipped one
+                document.PresentationPart.ChangeIdOfPart(document.PresentationPart.SlideParts.Single(), "rId9");
+                document.PresentationPart.Presentation.SlideIdList.GetFirstChild<DocumentFormat.OpenXml.Presentation.SlideId>().RelationshipId = "rId9";
             }
             PowerPointPrintReady powerPoint = new PowerPointPrintReady();
 

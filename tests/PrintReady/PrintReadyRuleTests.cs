@@ -1,12 +1,18 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Globalization;
 using System.Linq;
+using DocumentFormat.OpenXml.Drawing.Charts;
 using DocumentFormat.OpenXml.Packaging;
 using DocumentFormat.OpenXml.Spreadsheet;
+using DocumentFormat.OpenXml.Validation;
+using PrintReady;
 using PrintReady.Forms;
 using PrintReady.Util;
 using Xunit;
+using DataTable = System.Data.DataTable;
+using Values = DocumentFormat.OpenXml.Drawing.Charts.Values;
 
 namespace Tests.PrintReady
 {
@@ -72,6 +78,64 @@ namespace Tests.PrintReady
                 PrintReadyJobTests.MapDateAndAccept(form);
                 Assert.Equal("Sample Date", form.DateMapping.TargetName);
                 Assert.Equal(new[] { "Calcium", "Chloride" }, form.BaseChartMappings[0].ColumnMappings.Select(m => m.TargetName));
+            }
+        }
+
+        [Fact]
+        public void NumbersAreWrittenWithADecimalPointAndCellsOfASparseSheetKeepTheRowOrder()
+        {
+            string workbook = TestFiles.CopyTemplate("TimeSeries.xlsx");
+            DataTable table = new DataTable("Query");
+            table.Columns.Add("Value", typeof(double));
+            table.Rows.Add(1.5);
+            table.Rows.Add(DBNull.Value);
+            CultureInfo culture = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                ExcelUtil.ExportTableData(workbook, new DataSheet() { SheetName = "Data", DataTable = table });
+            }
+            finally
+            {
+                CultureInfo.CurrentCulture = culture;
+            }
+
+            using (SpreadsheetDocument document = SpreadsheetDocument.Open(workbook, true))
+            {
+                Cell[] cells = ExcelUtil.GetWorksheetPart(document, "Data").Worksheet.Descendants<Cell>().ToArray();
+                Assert.Equal("1.5", cells.Single(c => c.CellReference == "A2").CellValue.Text);
+                Assert.Null(cells.Single(c => c.CellReference == "A3").CellValue);
+
+                // the chart sheet stores row 1 only; rows 5 and 3 are added and row 5 is found again
+                ExcelUtil.UpdateCellValue(document, "Chart", "B5", "x");
+                ExcelUtil.UpdateCellValue(document, "Chart", "A3", "y");
+                ExcelUtil.UpdateCellValue(document, "Chart", "C5", "z");
+                Row[] rows = ExcelUtil.GetWorksheetPart(document, "Chart").Worksheet.Descendants<Row>().ToArray();
+                Assert.Equal(new uint[] { 1, 3, 5 }, rows.Select(r => r.RowIndex.Value));
+                Assert.Equal(new[] { "B5", "C5" }, rows[2].Elements<Cell>().Select(c => c.CellReference.Value));
+            }
+        }
+
+        [Fact]
+        public void AChartWithoutSeriesGetsTheMappedSeriesInSchemaOrder()
+        {
+            string workbook = TestFiles.CopyTemplate("TimeSeries.xlsx");
+            using (SpreadsheetDocument document = SpreadsheetDocument.Open(workbook, true))
+                foreach (LineChartSeries series in ExcelUtil.GetWorksheetPart(document, "Chart").DrawingsPart.ChartParts.Single().ChartSpace.Descendants<LineChartSeries>().ToList())
+                    series.Remove();
+
+            ChartUtil.ExportChartData(workbook, new ChartSheet()
+            {
+                SheetName = "Chart", DataSheetName = "Data", DataRangeStart = 2, DataRangeEnd = 4,
+                DateMapping = new ColumnMapping() { NewColumnNumber = 1 },
+                ChartMappings = new[] { new ChartMapping() { ColumnMappings = new[] { new ColumnMapping() { TargetName = "Calcium", NewColumnNumber = 2 } } } }
+            });
+
+            using (SpreadsheetDocument document = SpreadsheetDocument.Open(workbook, false))
+            {
+                ChartPart chart = ExcelUtil.GetWorksheetPart(document, "Chart").DrawingsPart.ChartParts.Single();
+                Assert.Equal("'Data'!$B$2:$B$4", chart.ChartSpace.Descendants<LineChartSeries>().Single().GetFirstChild<Values>().NumberReference.Formula.Text);
+                Assert.Empty(new OpenXmlValidator().Validate(chart).Select(error => error.Description));
             }
         }
 

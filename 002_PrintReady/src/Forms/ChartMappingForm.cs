@@ -156,7 +156,9 @@ namespace PrintReady.Forms
                 {
                     for (int j = 0; j < m_baseChartMappings[i].ColumnMappings.Length; ++j)
                     {
-                        m_baseChartMappings[i].ColumnMappings[j] = allTargets[int.Parse(ultraGrid.Rows[row].Cells[T].Value.ToString())].Mapping;
+                        // Each row gets its own copy, so two rows with the same target keep their own sources.
+                        ColumnMapping target = allTargets[int.Parse(ultraGrid.Rows[row].Cells[T].Value.ToString())].Mapping;
+                        m_baseChartMappings[i].ColumnMappings[j] = new ColumnMapping() { TargetName = target.TargetName, OriginalColumnNumber = target.OriginalColumnNumber };
                         m_baseChartMappings[i].ColumnMappings[j].SourceName = ultraGrid.Rows[row].Cells[S].Value.ToString();
                         row++;
                     }
@@ -239,12 +241,13 @@ namespace PrintReady.Forms
                 {
                     // Prefills only where a name matches an entry in the list; otherwise the cell
                     // stays empty for the user to choose.
-                    idx = GetValueListIndex(ashllAllTargets, m_baseChartMappings[i].ColumnMappings[j].TargetName);
+                    // A series whose name matched no target has a null slot and stays empty.
+                    idx = GetValueListIndex(ashllAllTargets, m_baseChartMappings[i].ColumnMappings[j]?.TargetName);
                     if (idx >= 0)
                     {
                         ultraGrid.Rows[row].Cells[T].Value = ashllAllTargets.ValueListItems[idx].DataValue;
                     }
-                    idx = GetValueListIndex(ashllPivotSources, m_baseChartMappings[i].ColumnMappings[j].SourceName);
+                    idx = GetValueListIndex(ashllPivotSources, m_baseChartMappings[i].ColumnMappings[j]?.SourceName);
                     if (idx >= 0)
                     {
                         ultraGrid.Rows[row].Cells[S].Value = ashllPivotSources.ValueListItems[idx].DataValue;
@@ -321,7 +324,7 @@ namespace PrintReady.Forms
         private void GetAllTargetInfo(string excelTemplatePath, string dataSheetName)
         {
             // Open excel template
-            using (SpreadsheetDocument xlTemplate = SpreadsheetDocument.Open(excelTemplatePath, true))
+            using (SpreadsheetDocument xlTemplate = SpreadsheetDocument.Open(excelTemplatePath, false))
             {
                 // Retrieve shared strings of ExcelFile WorkbookPart
                 SharedStringItem[] sharedStrings = xlTemplate.WorkbookPart.SharedStringTablePart.SharedStringTable.Descendants<SharedStringItem>().ToArray();
@@ -347,7 +350,7 @@ namespace PrintReady.Forms
                         if (cells[column].CellValue != null && cells[column].DataType != null && cells[column].DataType.HasValue && cells[column].DataType.Value == CellValues.SharedString)
                         {
                             cm = new ColumnMapping();
-                            cm.TargetName = sharedStrings[int.Parse(cells[column].CellValue.Text)].Text.Text;
+                            cm.TargetName = sharedStrings[int.Parse(cells[column].CellValue.Text)].InnerText;
                             cm.OriginalColumnNumber = ExcelUtil.GetColumnNumber(cells[column].CellReference);
                             allTargets.Add(new MappingWrapper(cm, allTargets.Count));
                         }
@@ -363,7 +366,7 @@ namespace PrintReady.Forms
         private void SetChartMappingsTargetInfo(string excelTemplatePath, string chartSheetName)
         {
             // Open excel template
-            using (SpreadsheetDocument xlTemplate = SpreadsheetDocument.Open(excelTemplatePath, true))
+            using (SpreadsheetDocument xlTemplate = SpreadsheetDocument.Open(excelTemplatePath, false))
             {    
                 // Retrieve chartSheet in ExcelFile matching chartSheetName
                 string relationshipId = xlTemplate.WorkbookPart.Workbook.Descendants<Sheet>().Where(s => s.Name.Value.Equals(chartSheetName)).First().Id;

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Data;
 using System.Drawing;
 using System.ComponentModel;
@@ -61,7 +62,10 @@ namespace PrintReady.Forms
 
         private void bgWorker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
-            if (e.Cancelled)
+            // After an error, which is shown, the form stays open and editable as after a cancel.
+            if (e.Error != null)
+                MessageBox.Show(e.Error.Message, "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+            if (e.Cancelled || e.Error != null)
                 ToggleControls(true);
             else
                 this.DialogResult = DialogResult.OK;
@@ -85,10 +89,12 @@ namespace PrintReady.Forms
             {
                 toolStripProgressBar.Value = e.ProgressPercentage;
                 // At zero there is nothing to step down to, since Value below Minimum would throw,
-                // so only the step up is done.
+                // so the bar is left at zero.
                 if (e.ProgressPercentage > 0)
+                {
                     toolStripProgressBar.Value -= 1;
-                toolStripProgressBar.Value += 1;
+                    toolStripProgressBar.Value += 1;
+                }
             }
         }
 
@@ -200,16 +206,18 @@ namespace PrintReady.Forms
                 // A file already in the list is selected again rather than added, because adding
                 // the same file name key a second time would throw.
                 if (templateFiles.ContainsValue(ofd.FileName))
-                    comboBoxTemplates.SelectedIndex = comboBoxTemplates.Items.IndexOf(Path.GetFileName(ofd.FileName));
+                    comboBoxTemplates.SelectedIndex = comboBoxTemplates.Items.IndexOf(templateFiles.First(t => t.Value == ofd.FileName).Key);
                 else
                 {
-                    // Entries are keyed by file name only, so a file with the same name from
-                    // another folder makes Add throw.
-                    templateFiles.Add(Path.GetFileName(ofd.FileName), ofd.FileName);
-                    comboBoxTemplates.Items.Add(Path.GetFileName(ofd.FileName));
+                    // Entries are keyed by file name, or by the full path when a file with the
+                    // same name from another folder is already listed.
+                    string key = templateFiles.ContainsKey(Path.GetFileName(ofd.FileName)) ? ofd.FileName : Path.GetFileName(ofd.FileName);
+                    templateFiles.Add(key, ofd.FileName);
+                    comboBoxTemplates.Items.Add(key);
                     comboBoxTemplates.SelectedIndex = comboBoxTemplates.Items.Count - 1;
                 }
             }
+            ofd.Dispose();
         }
 
         /// <summary>

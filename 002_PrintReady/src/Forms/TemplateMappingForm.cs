@@ -53,6 +53,9 @@ namespace PrintReady.Forms
             this.queryTable = queryTable;
             this.tempFolderPath = tempFolderPath;
             this.chartPlaceholders = chartPlaceholders;
+            // The query's non-detect flags are marked in the charts when the caller says it has them.
+            if (hasNondetectColumn)
+                nondetectColumn = "Non-detect";
             
             //build template lists
             if (!string.IsNullOrEmpty(templateFolderPath) && Directory.Exists(templateFolderPath))
@@ -69,8 +72,10 @@ namespace PrintReady.Forms
         private void bgWorker_RunWorkerCompleted(object sender, System.ComponentModel.RunWorkerCompletedEventArgs e)
         {
             // Cancelled is true when DoWork set e.Cancel. The form then stays open and editable,
-            // and OK is re-evaluated by ToggleControls.
-            if (e.Cancelled)
+            // and OK is re-evaluated by ToggleControls. So it does after an error, which is shown.
+            if (e.Error != null)
+                MessageBox.Show(e.Error.Message, "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+            if (e.Cancelled || e.Error != null)
                 this.ToggleControls(true);
             else
                 DialogResult = DialogResult.OK;
@@ -95,12 +100,14 @@ namespace PrintReady.Forms
             else
             {
                 // With 400, the bar goes to 399 and back to 400 so it draws the value at once. At
-                // 0 the step down is skipped, because Value cannot go below Minimum and setting it
+                // 0 both steps are skipped, because Value cannot go below Minimum and setting it
                 // lower throws.
                 toolStripProgressBar.Value = e.ProgressPercentage;
                 if (e.ProgressPercentage > 0)
+                {
                     toolStripProgressBar.Value -= 1;
-                toolStripProgressBar.Value += 1;
+                    toolStripProgressBar.Value += 1;
+                }
             }
         }
 
@@ -268,16 +275,18 @@ namespace PrintReady.Forms
             {
                 //already exists in form
                 if (templateFiles.ContainsValue(fileDialog.FileName))
-                    comboBoxTemplates.SelectedIndex = comboBoxTemplates.Items.IndexOf(Path.GetFileName(fileDialog.FileName));
+                    comboBoxTemplates.SelectedIndex = comboBoxTemplates.Items.IndexOf(templateFiles.First(t => t.Value == fileDialog.FileName).Key);
                 else//new to list
                 {
-                    // The key is the bare file name, so it must not already be in the dictionary
-                    // or Add throws.
-                    templateFiles.Add(Path.GetFileName(fileDialog.FileName), fileDialog.FileName);
-                    comboBoxTemplates.Items.Add(Path.GetFileName(fileDialog.FileName));
+                    // The key is the bare file name, or the full path when a template of the same
+                    // name from another folder is already listed.
+                    string key = templateFiles.ContainsKey(Path.GetFileName(fileDialog.FileName)) ? fileDialog.FileName : Path.GetFileName(fileDialog.FileName);
+                    templateFiles.Add(key, fileDialog.FileName);
+                    comboBoxTemplates.Items.Add(key);
                     comboBoxTemplates.SelectedIndex = comboBoxTemplates.Items.Count - 1;
                 }
             }
+            fileDialog.Dispose();
         }
 
         //check if file is in use

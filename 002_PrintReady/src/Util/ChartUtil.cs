@@ -86,12 +86,15 @@ namespace PrintReady.Util
                dateFormatCache.Append(new FormatCode { Text = "Long Date" });
                Formula dateFormula = CreateFormula(sheet.DataSheetName, sheet.DataRangeStart, sheet.DataRangeEnd, sheet.DateMapping.NewColumnNumber);
                uint seriesIndex = 0;
+               // The schema puts the series right after grouping and varyColors, before the
+               // marker and axis ids.
+               OpenXmlElement previous = (OpenXmlElement)lineChart.GetFirstChild<VaryColors>() ?? lineChart.GetFirstChild<Grouping>();
 
                // seriesIndex gives each new series a unique idx and order, starting at 0, in the
                // order the mappings list their columns.
                foreach (ColumnMapping columnMapping in origMapping.ColumnMappings)
                {
-                   lineChart.Append(CreateLineSeries(sheet.DataSheetName, sheet.DataRangeStart, sheet.DataRangeEnd, sheet.DateMapping.NewColumnNumber, columnMapping, seriesIndex));
+                   previous = lineChart.InsertAfter(CreateLineSeries(sheet.DataSheetName, sheet.DataRangeStart, sheet.DataRangeEnd, sheet.DateMapping.NewColumnNumber, columnMapping, seriesIndex), previous);
                    seriesIndex++;
                }
            }
@@ -158,16 +161,15 @@ namespace PrintReady.Util
 
        /// <summary>
        /// Returns the first mapping whose TargetNames cover the cached name of every series in the
-       /// chart, compared case-insensitively under the current culture. Returns null when no
-       /// mapping qualifies, including when the chart has no series at all, because mappingMatch
-       /// then stays false.
+       /// chart, compared case-insensitively under the current culture. A chart with no series at
+       /// all takes the first mapping. Returns null when no mapping qualifies.
        /// </summary>
        private static ChartMapping GetChartMapping(LineChart lineChart, ChartMapping[] chartMappings)
        {
            bool mappingMatch;
            foreach (ChartMapping chartMapping in chartMappings)
            {
-               mappingMatch = false;
+               mappingMatch = true;
                foreach (var lineSeries in lineChart.Descendants<DocumentFormat.OpenXml.Drawing.Charts.LineChartSeries>())
                {
                    string serSeriesName = lineSeries.SeriesText.StringReference.StringCache.Descendants<StringPoint>().First().NumericValue.Text;
@@ -291,11 +293,12 @@ namespace PrintReady.Util
            // the series are added.
            series.Append(new Index() { Val = new UInt32Value(index) });
            series.Append(new Order() { Val = new UInt32Value(index) });
-           series.Append(new Smooth() { Val = false });
            series.Append(seriesText);
            series.Append(marker);
            series.Append(categoryAxisData);
            series.Append(seriesValues);
+           // The schema puts smooth after the values.
+           series.Append(new Smooth() { Val = false });
 
            return series;
        }

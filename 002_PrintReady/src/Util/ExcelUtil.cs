@@ -66,7 +66,8 @@ namespace PrintReady.Util
                             string cellAddress = GetColumnLetterFromNumber(currDataColumn + 1) + rowNumberForUpdate;
                             //Check if the Cell is a Number to see if the Number Styles need to be applied (need to set a DataType of Number and not include Text styles)
                             //otherwise the Number Format will not show.
-                            UpdateCellValue(spreadsheet, dataSheet.SheetName, cellAddress, dataRow[currDataColumn].ToString(), isColNumeric[currDataColumn], isColDate[currDataColumn], formatValueDate);
+                            // Numbers are written with a '.' decimal point, whatever the culture.
+                            UpdateCellValue(spreadsheet, dataSheet.SheetName, cellAddress, Convert.ToString(dataRow[currDataColumn], isColNumeric[currDataColumn] ? CultureInfo.InvariantCulture : CultureInfo.CurrentCulture), isColNumeric[currDataColumn], isColDate[currDataColumn], formatValueDate);
                             
                         }
                         if (bgWorker != null)
@@ -351,7 +352,8 @@ namespace PrintReady.Util
             //Numbers are flagged differently then text and styled differently
             if (isNumeric)
             {
-                theCell.CellValue = new CellValue(newValue);
+                // An empty value, such as a null in the query, leaves the cell without a value.
+                theCell.CellValue = string.IsNullOrEmpty(newValue) ? null : new CellValue(newValue);
                 // The value is written as is. The number must be text that Excel can read as a
                 // number, or the cell will be flagged as invalid.
                 theCell.DataType = new EnumValue<CellValues>(CellValues.Number);
@@ -372,7 +374,7 @@ namespace PrintReady.Util
                     }
                     if (string.IsNullOrEmpty(newValue))
                     {
-                        theCell.CellValue = new CellValue("");
+                        theCell.CellValue = null;
                     }
                     else
                     {
@@ -458,32 +460,17 @@ namespace PrintReady.Util
 
             uint rowNumber = ExcelUtil.GetRowNumber(cellAddress);
 
-            int segIndex = (int)rowNumber - 1; // zero based index
-
             //  SheetData can have multiple rows 
             SheetData sheetData = wsPart.Worksheet.GetFirstChild<SheetData>();
 
-            // If the target row does not exist, create it.
-            Row row;
-            // This fast path assumes rows are stored densely from row 1, so the row at position
-            // n-1 is row n. When the count equals that position, the row is appended at the end.
-            if (sheetData.ChildElements.Count == segIndex)
-            {
-                // If the count of created parts is equal to the Column Index, then the row we are looking for
-                // Doesn't exist and we need to create it because the list is by sequential numbers  (IE Row 4 would be index 3)
-                row = CreateRow(sheetData, rowNumber);
-            }
-            else
-            {
-                //If the Child Element does not exist and the sequence of rows is sequential, then create another part
-                row = (Row)sheetData.ChildElements[segIndex];
+            // Empty rows may be left out of the sheet data, so row n is not always at position
+            // n-1: the row is found by its number.
+            Row row = sheetData.Elements<Row>().FirstOrDefault(r => r.RowIndex.Value == rowNumber);
 
-                //If the count of created parts is not equal to the Row, check if the part is what we need
-                //Otherwise create and insert at the correct sequential order
-                if (row == null || row.RowIndex != rowNumber)
-                {
-                    row = CreateRow(sheetData, rowNumber);
-                }
+            //If the row does not exist, create and insert it at the correct sequential order
+            if (row == null)
+            {
+                row = CreateRow(sheetData, rowNumber);
             }
 
             //Always Add empty cells to the row if they are empty (making it a sparse array)
@@ -510,19 +497,20 @@ namespace PrintReady.Util
             newPart.RowIndex = rowNumber;
             if (rowNumber == 1)
             {
-                sheetData.Append(newPart);
+                sheetData.PrependChild(newPart);
             }
             else
             {
-                //Insert after the previous row so the rows stay in sequential order
-                Row previousRow = (Row)sheetData.ChildElements[(int)rowNumber - 2];
-                if (previousRow.RowIndex.Value == rowNumber - 1)
+                //Insert after the last row above it so the rows stay in sequential order; with no
+                //row above it, the new row goes first
+                Row previousRow = sheetData.Elements<Row>().LastOrDefault(r => r.RowIndex.Value < rowNumber);
+                if (previousRow != null)
                 {
                     sheetData.InsertAfter(newPart, previousRow);
                 }
                 else
                 {
-                    sheetData.InsertAfter(newPart, sheetData.Elements<Row>().Where(r => r.RowIndex.Value == rowNumber - 1).FirstOrDefault());
+                    sheetData.PrependChild(newPart);
                 }
             }
             return newPart;

@@ -314,6 +314,7 @@ namespace PrintReady.Util
             //show column headings for the head of a pivot table, ie a table where the column names will be dynamic
             ChartMappingForm chartMappingForm = new ChartMappingForm(colHeadings, yearNames, templateFilePath, dataSheetName, chartSheetName);
             DialogResult result = chartMappingForm.ShowDialog();
+            chartMappingForm.Dispose();
 
             if (result == DialogResult.OK)
             {
@@ -401,13 +402,14 @@ namespace PrintReady.Util
             WorksheetPart mceWorksheetPart = mceWorkbookPart.AddPart(sourceSheetPart);
 
             WorksheetPart newWorksheetPart = workbookPart.AddPart(mceWorksheetPart);
+            mce.Dispose();
 
             //fix up table parts so no duplicates
             int numTableDefParts = sourceSheetPart.GetPartsCountOfType<TableDefinitionPart>();
             // Copied table definitions would keep the template's ids and names, and duplicate
             // table names make the workbook invalid.
             if (numTableDefParts > 0)
-                FixupTableParts(newWorksheetPart, numTableDefParts);
+                FixupTableParts(newWorksheetPart, workbookPart.WorksheetParts.Sum(part => part.GetPartsCountOfType<TableDefinitionPart>()));
 
             // The sheet view is dropped so the copies do not keep the template's tab-selected
             // state, which could leave several sheets selected at once.
@@ -519,8 +521,8 @@ namespace PrintReady.Util
 
         private static void FixupTableParts(WorksheetPart worksheetPart, int numTableDefParts)
         {
-            // Ids start after the count of the source sheet's tables, so with 2 tables the copies
-            // get ids 3 and 4. Every copy of the same sheet gets the same numbers.
+            // Ids start after the count of the workbook's tables, this copy's included, so with a
+            // template of 2 tables the first copy gets ids 5 and 6 and the next copy 7 and 8.
             int tableId = numTableDefParts; // Start at one more than the number of table def parts
             foreach (TableDefinitionPart tableDef in worksheetPart.TableDefinitionParts)
             {
