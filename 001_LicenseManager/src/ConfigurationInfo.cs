@@ -12,32 +12,32 @@ namespace LicenseManager
 	[ XmlRoot("ConfigurationInfo") ]
 	public class ConfigurationInfo
 	{
-		[XmlAttribute("NeedCustomerInfo")]
 		private bool m_needCustomerInforation = true;
+		[XmlAttribute("NeedCustomerInfo")]
 		public bool NeedCustomerInformation
 		{
 			get { return m_needCustomerInforation; }
 			set { m_needCustomerInforation = value; }
 		}
 
-		[XmlAttribute("Email")]
 		private String m_emailAddress = String.Empty;
+		[XmlAttribute("Email")]
 		public String EmailAddress
 		{
 			get { return m_emailAddress; }
 			set { m_emailAddress = value; }
 		}
 
-		[XmlAttribute("DefaultProduct")]
 		private String m_defaultProduct = String.Empty;
+		[XmlAttribute("DefaultProduct")]
 		public String DefaultProduct
 		{
 			get { return m_defaultProduct; }
 			set { m_defaultProduct = value; }
 		}
 
-		[XmlAttribute("DefaultVersion")]
 		private String m_defaultVersion = String.Empty;
+		[XmlAttribute("DefaultVersion")]
 		public String DefaultVersion
 		{
 			get { return m_defaultVersion; }

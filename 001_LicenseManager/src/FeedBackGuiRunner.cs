@@ -122,6 +122,7 @@ namespace LicenseManager
           form.FeatureName = this.FeatureName;
           form.FeatureDispName = this.FeatureDispName;
           form.ShowDialog();
+          form.Dispose();
         }
 
     }

@@ -102,6 +102,8 @@ namespace LicenseManager
             bmp.MakeTransparent(bmp.GetPixel(0, 0));
             buttonOK.Image = bmp;
             buttonOK.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
+            // Like its replacement, OK starts disabled until a serial validates.
+            buttonOK.Enabled = false;
 
             // For admins, and otherwise for non-local machines, the designer OK is hidden and
             // replaced by a copy without the shield image. The copy keeps the OK dialog result and

@@ -10,8 +10,8 @@ namespace LicenseManager
 	[XmlRoot("Product")]
 	public class Product
 	{
-		[XmlAttribute("ProductName")]
 		private String m_productName = String.Empty;
+		[XmlAttribute("ProductName")]
 		public String ProductName
 		{
 			get { return m_productName; }

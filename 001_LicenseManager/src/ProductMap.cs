@@ -44,7 +44,7 @@ namespace LicenseManager
         public const string VisualMODFLOWPremium = "visualmodflowpremium";
         public const string VisualMODFLOWPremiumPlus = "visualmodflowpremiumplus";
         public const string VisualMODFLOWPro = "visualmodflowpro";
-        public const string VisualMODFLOW99 = "visualmodfloww99";
+        public const string VisualMODFLOW99 = "visualmodflow99";
         public const string VisualMODFLOWPro99 = "visualmodflowpro99";
         public const string VisualMODFLOWS = "visualmodflows";
         public const string HydroGeoBuilder = "hydrogeobuilder";

@@ -56,6 +56,7 @@ namespace ALTALIX.PrintReadyWrapper.AquaChem
                     new PrepareDataForm(m_aquaChemProjectPath);
                 // Modal, so ShowForm returns only after the dialog closes.
                 prepareDataForm.ShowDialog();
+                prepareDataForm.Dispose();
             }
             catch (Exception ex)
             {

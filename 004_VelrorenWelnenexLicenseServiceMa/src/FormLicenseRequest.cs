@@ -348,10 +348,12 @@ namespace Velroren.Welnenex.LicenseServiceManager
                     LicenseManager.LicenseRequestController.Instance().CreateLicenseRequest(
                         m_licenseRequest, fileName);
                 }
-                catch
+                catch (Exception ex)
                 {
-                    // Any failure is swallowed without a message. Only the controller's
-                    // FullFileName is removed, if present.
+                    // Any failure is shown. Only the controller's FullFileName is removed, if
+                    // present.
+                    MessageBox.Show(ex.Message, Properties.Resources.MessageBox_Title_Error,
+                        MessageBoxButtons.OK, MessageBoxIcon.Error);
                     if (System.IO.File.Exists(
                         LicenseManager.LicenseRequestController.Instance().FullFileName))
                     {
@@ -385,13 +387,15 @@ namespace Velroren.Welnenex.LicenseServiceManager
                 if(!LicenseManager.LicenseRequestController.Instance().EmailLicenseRequest())
                 {
                     // A false return shows this error. An exception instead goes to the catch,
-                    // which shows nothing.
+                    // which shows its message.
                     MessageBox.Show(Properties.Resources.MessageBox_Content_FailedToSendLicenseRequest,Properties.Resources.MessageBox_Title_Error,
                         MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
             }
-            catch
+            catch (Exception ex)
             {
+                MessageBox.Show(ex.Message, Properties.Resources.MessageBox_Title_Error,
+                    MessageBoxButtons.OK, MessageBoxIcon.Error);
                 if (System.IO.File.Exists(bgstr))
                 {
                     System.IO.File.Delete(bgstr);

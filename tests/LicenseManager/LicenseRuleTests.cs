@@ -34,6 +34,14 @@ namespace Tests.LicenseManagerTests
                 Lm.Call(form, "buttonOK_Click", null, EventArgs.Empty);
                 Assert.Equal("ABCDE-100-123-Z", entered);
             }
+            using (var form = new FormSN { IsLocalMachine = true })
+            {
+                form.Show();
+                var ok = Lm.Get<Button>(form, "buttonOK");
+                Assert.False(ok.Enabled);
+                Lm.Get<TextBox>(form, "textBoxSN").Text = "abcde-100-123-z";
+                Assert.True(ok.Enabled);
+            }
 
             var h = new LicenseValidationHelper();
             Assert.Equal(@"\LmTest\1-0\Registration", h.GetProductRegistryKey("LmTest", "1.0").Substring(h.GetCompanyRegistryKey().Length));
@@ -160,6 +168,12 @@ namespace Tests.LicenseManagerTests
             Assert.Equal("AquaChem", back.DefaultProduct);
             Assert.Equal("13.0", back.GetLatestVersion("aquachem"));
             Assert.Null(back.GetLatestVersion("nothing"));
+
+            var read = ConfigurationInfo.Deserialize("<ConfigurationInfo NeedCustomerInfo=\"false\" Email=\"support@example.com\" DefaultProduct=\"TestBed\" DefaultVersion=\"1.0\" />");
+            Assert.False(read.NeedCustomerInformation);
+            Assert.Equal("support@example.com", read.EmailAddress);
+            Assert.Equal("TestBed", read.DefaultProduct);
+            Assert.Equal("1.0", read.DefaultVersion);
         }
 
         [Fact]
