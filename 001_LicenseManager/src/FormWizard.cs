@@ -58,7 +58,7 @@ namespace LicenseManager
 
             if (m_rlmLicenseService.DemoActivationFileExisted)
             {
-                WizarController.Instance.ActivatedControl = userControlRemind1;
+                WizardController.Instance.ActivatedControl = userControlRemind1;
 
                 errorStr = m_rlmLicenseService.ErrorString;
                 messageStr = "A trial license has already been used on this computer.";
@@ -68,7 +68,7 @@ namespace LicenseManager
             }
             else if (m_rlmLicenseService.NoProductDefinition == true)
             {
-                WizarController.Instance.ActivatedControl = userControlRemind1;
+                WizardController.Instance.ActivatedControl = userControlRemind1;
                 
                 errorStr = m_rlmLicenseService.ErrorString;
                 messageStr = string.Format("Welcome to {0}" + Environment.NewLine + Environment.NewLine + "Select the 'Start Trial' button to begin your trial." + Environment.NewLine + "Select the 'Activate Now' button below if you have purchased a license.", m_productName);
@@ -78,7 +78,7 @@ namespace LicenseManager
             }
             else if (m_rlmLicenseService.DoesDemoExpire == false && m_rlmLicenseService.IsLicenseDemo)
             {
-                WizarController.Instance.ActivatedControl = userControlRemind1;
+                WizardController.Instance.ActivatedControl = userControlRemind1;
 
                 errorStr = String.Empty;
 
@@ -89,7 +89,7 @@ namespace LicenseManager
             }
             else if (m_rlmLicenseService.DoesDemoExpire == true)
             {
-                WizarController.Instance.ActivatedControl = userControlRemind1;
+                WizardController.Instance.ActivatedControl = userControlRemind1;
                 buttondefault.Visible = false;
 
                 errorStr = m_rlmLicenseService.ErrorString;
@@ -97,7 +97,7 @@ namespace LicenseManager
             }
             else if (m_rlmLicenseService.DoesLicenseExpire)
             {
-                WizarController.Instance.ActivatedControl = userControlRemind1;
+                WizardController.Instance.ActivatedControl = userControlRemind1;
                 buttondefault.Visible = false;
 
                 errorStr = m_rlmLicenseService.ErrorString;
@@ -105,10 +105,10 @@ namespace LicenseManager
             }
             else if (m_rlmLicenseService.IsRequestedVersionSupported == false)
             {
-                WizarController.Instance.ActivatedControl = userControlRemind1;
+                WizardController.Instance.ActivatedControl = userControlRemind1;
 
                 buttondefault.Visible = true;
-                WizarController.Instance.ActivatedControl = userControlRemind1;
+                WizardController.Instance.ActivatedControl = userControlRemind1;
 
                 errorStr = m_rlmLicenseService.ErrorString;
                 messageStr = string.Format("Welcome to {0}" + Environment.NewLine + Environment.NewLine + "Select the 'Start Trial' button to begin your trial." + Environment.NewLine + "Select the 'Activate Now' button below if you have purchased a license.", m_productName);
@@ -119,7 +119,7 @@ namespace LicenseManager
             }
             else
             {
-                WizarController.Instance.ActivatedControl = userControlRemind1;
+                WizardController.Instance.ActivatedControl = userControlRemind1;
 
                 errorStr = m_rlmLicenseService.ErrorString;
                 messageStr = string.Format("Welcome to {0}" + Environment.NewLine + Environment.NewLine + "Select 'Activate Now' if you have purchased a license." + Environment.NewLine + "If you have any further issue, please contact our technical support.", m_productName);
@@ -127,7 +127,7 @@ namespace LicenseManager
                 buttondefault.Visible = false;
             }
 
-            m_activedControl = WizarController.Instance.ActivatedControl;
+            m_activedControl = WizardController.Instance.ActivatedControl;
 
             if (m_activedControl != null)
             {
@@ -139,10 +139,10 @@ namespace LicenseManager
             }
 
             // The error text is always prefixed with "Message: ", even when it is empty.
-            UserControlShow(WizarController.Instance.ActivatedControl , messageStr, "Message: " + errorStr);
+            UserControlShow(WizardController.Instance.ActivatedControl , messageStr, "Message: " + errorStr);
             // ButtonText runs last and sets the final text and visibility of both buttons,
             // replacing what the branches above set.
-            ButtonText(WizarController.Instance.ActivatedControl);
+            ButtonText(WizardController.Instance.ActivatedControl);
         }
 
         private void FormWizard_Load(object sender, EventArgs e)
@@ -165,7 +165,7 @@ namespace LicenseManager
         /// </summary>
         private void showRegistrationForm()
         {
-            WizarController.Instance.ActivatedControl = userControlOnlineRegistration1;
+            WizardController.Instance.ActivatedControl = userControlOnlineRegistration1;
             userControlOnlineRegistration1.SetProductName(m_productName);
             userControlOnlineRegistration1.BringToFront();
             userControlOnlineRegistration1.Show();
@@ -233,7 +233,7 @@ namespace LicenseManager
         {
 
             // Reminding
-            if (WizarController.Instance.ActivatedControl is UserControlRemind)
+            if (WizardController.Instance.ActivatedControl is UserControlRemind)
             {
                 // Starts a new trial when the product or the requested version has no license and
                 // the trial has not run out.
@@ -275,7 +275,7 @@ namespace LicenseManager
                 }
             }
             else //Activation
-                if (WizarController.Instance.ActivatedControl is UserControlActivation)
+                if (WizardController.Instance.ActivatedControl is UserControlActivation)
                 {
                     // The activation page puts "No" on this button, and it yields RequestLicense.
                     this.m_result = Result.RequestLicense;
@@ -283,11 +283,11 @@ namespace LicenseManager
                 }
                 else
                 //trouble shooting
-                    if (WizarController.Instance.ActivatedControl is UserControlTroubleShooting)
+                    if (WizardController.Instance.ActivatedControl is UserControlTroubleShooting)
                     {
                         Close();
                     }
-                    else if (WizarController.Instance.ActivatedControl is UserControlOnlineRegistration && registrationFormValidated())
+                    else if (WizardController.Instance.ActivatedControl is UserControlOnlineRegistration && registrationFormValidated())
                     {
                         // A failed validation shows a message and keeps the page open. A failed
                         // submission still closes the wizard with the result chosen before the
@@ -312,25 +312,25 @@ namespace LicenseManager
         public void Button2ndOptionClick()
         {
             //Reminding
-            if (WizarController.Instance.ActivatedControl is UserControlRemind)
+            if (WizardController.Instance.ActivatedControl is UserControlRemind)
             {
                 this.userControlActivation1.BringToFront();
                 this.userControlActivation1.Show();
 
-                WizarController.Instance.ActivatedControl = this.userControlActivation1;
+                WizardController.Instance.ActivatedControl = this.userControlActivation1;
 
-                ButtonText(WizarController.Instance.ActivatedControl);
+                ButtonText(WizardController.Instance.ActivatedControl);
 
             }
             else  //Activation
-                if (WizarController.Instance.ActivatedControl is UserControlActivation)
+                if (WizardController.Instance.ActivatedControl is UserControlActivation)
                 {
                     // "Yes" on the activation page yields InstallLicense.
                     this.m_result = Result.InstallLicense;
                     Close();
                 }
                 else
-                    if (WizarController.Instance.ActivatedControl is UserControlOnlineRegistration)
+                    if (WizardController.Instance.ActivatedControl is UserControlOnlineRegistration)
                     {
                         // "Register later" closes without saving the registration state. The
                         // result set before the form appeared stands.

@@ -38,7 +38,7 @@ namespace Velroren.Welnenex.LicenseServiceManager
 
             if (m_rlmLicenseService.DemoActivationFileExisted)
             {
-                WizarController.Instance.ActivatedControl = userControlRemind1;
+                WizardController.Instance.ActivatedControl = userControlRemind1;
                 msgString1 = m_rlmLicenseService.GetErrorString;
                 remindMsgString = "A trial license has already been used on this computer.";
                 this.buttondefault.Text = "Go!";
@@ -49,7 +49,7 @@ namespace Velroren.Welnenex.LicenseServiceManager
             {
                 if (m_rlmLicenseService.NoProductDefinition)
                 {
-                    WizarController.Instance.ActivatedControl = userControlRemind1;
+                    WizardController.Instance.ActivatedControl = userControlRemind1;
                     msgString1 = m_rlmLicenseService.GetErrorString;
                     remindMsgString = string.Format("Welcome to {0}" + 
                                                Environment.NewLine + Environment.NewLine + "Select the 'Start Trial' button to begin your trial." 
@@ -64,7 +64,7 @@ namespace Velroren.Welnenex.LicenseServiceManager
                 {
                     if (!m_rlmLicenseService.DoesDemoExpire && m_rlmLicenseService.IsLicenseDemo)
                     {
-                        WizarController.Instance.ActivatedControl = userControlRemind1;
+                        WizardController.Instance.ActivatedControl = userControlRemind1;
                         msgString1 = "";
                         remindMsgString = string.Format("Welcome to {0}"
                                                 + Environment.NewLine
@@ -80,7 +80,7 @@ namespace Velroren.Welnenex.LicenseServiceManager
                     }
                     else if (m_rlmLicenseService.DoesDemoExpire)
                     {
-                        WizarController.Instance.ActivatedControl = userControlRemind1;
+                        WizardController.Instance.ActivatedControl = userControlRemind1;
                         buttondefault.Visible = false;
                         msgString1 = m_rlmLicenseService.GetErrorString;
                         remindMsgString = string.Format("Your trial of {0} has expired.", m_productName);
@@ -88,7 +88,7 @@ namespace Velroren.Welnenex.LicenseServiceManager
                     
                     else if (m_rlmLicenseService.DoesLicenseExpire)
                     {
-                        WizarController.Instance.ActivatedControl = userControlRemind1;
+                        WizardController.Instance.ActivatedControl = userControlRemind1;
                         buttondefault.Visible = false;
                         msgString1 = m_rlmLicenseService.GetErrorString;
                         remindMsgString = string.Format("Your license of {0} has expired.", m_productName);
@@ -96,10 +96,10 @@ namespace Velroren.Welnenex.LicenseServiceManager
 
                     else if (! m_rlmLicenseService.IsRequestedVersionSupported)
                     {
-                        WizarController.Instance.ActivatedControl = userControlRemind1;
+                        WizardController.Instance.ActivatedControl = userControlRemind1;
                      
                         buttondefault.Visible = true;
-                        WizarController.Instance.ActivatedControl = userControlRemind1;
+                        WizardController.Instance.ActivatedControl = userControlRemind1;
                         msgString1 = m_rlmLicenseService.GetErrorString;
                         remindMsgString = string.Format("Welcome to {0}"
                                                + Environment.NewLine
@@ -113,7 +113,7 @@ namespace Velroren.Welnenex.LicenseServiceManager
                     
                     else
                     {
-                         WizarController.Instance.ActivatedControl = userControlRemind1;                        
+                         WizardController.Instance.ActivatedControl = userControlRemind1;                        
                         msgString1 = m_rlmLicenseService.GetErrorString;
                         remindMsgString = string.Format("Welcome to {0}"
                                              + Environment.NewLine
@@ -129,7 +129,7 @@ namespace Velroren.Welnenex.LicenseServiceManager
             }          
             
 
-            m_activedControl = WizarController.Instance.ActivatedControl;
+            m_activedControl = WizardController.Instance.ActivatedControl;
 
             if (m_activedControl != null)
             {
@@ -142,8 +142,8 @@ namespace Velroren.Welnenex.LicenseServiceManager
                     this.Text = "License troubleshooting";
                 }
             }
-            UserControlShow(WizarController.Instance.ActivatedControl, remindMsgString, "Message: " +msgString1);
-            ButtonText(WizarController.Instance.ActivatedControl);
+            UserControlShow(WizardController.Instance.ActivatedControl, remindMsgString, "Message: " +msgString1);
+            ButtonText(WizardController.Instance.ActivatedControl);
         }
 
         private void FormWizard_Load(object sender, System.EventArgs e)
@@ -163,7 +163,7 @@ namespace Velroren.Welnenex.LicenseServiceManager
 
         private void showRegistrationForm()
         {
-            WizarController.Instance.ActivatedControl = userControlOnlineRegistration1;
+            WizardController.Instance.ActivatedControl = userControlOnlineRegistration1;
             userControlOnlineRegistration1.SetProductName(m_productName);
             userControlOnlineRegistration1.BringToFront();
             userControlOnlineRegistration1.Show();
@@ -216,7 +216,7 @@ namespace Velroren.Welnenex.LicenseServiceManager
         }
         public void ButtonDefaultClick()
         {
-            if (WizarController.Instance.ActivatedControl is UserControlRemind)
+            if (WizardController.Instance.ActivatedControl is UserControlRemind)
             {
                 if ((m_rlmLicenseService.NoProductDefinition || !m_rlmLicenseService.IsRequestedVersionSupported) && !m_rlmLicenseService.DoesDemoExpire)
                 {
@@ -250,16 +250,16 @@ namespace Velroren.Welnenex.LicenseServiceManager
                     Close();
                 }
             }
-            else if (WizarController.Instance.ActivatedControl is UserControlActivation)
+            else if (WizardController.Instance.ActivatedControl is UserControlActivation)
             {
                 m_result = Result.RequestLicense;
                 Close();
             }
-            else if (WizarController.Instance.ActivatedControl is UserControlTroubleShooting)
+            else if (WizardController.Instance.ActivatedControl is UserControlTroubleShooting)
             {
                 Close();
             }
-            else if (WizarController.Instance.ActivatedControl is UserControlOnlineRegistration)
+            else if (WizardController.Instance.ActivatedControl is UserControlOnlineRegistration)
             {
                 if (registrationFormValidated())
                 {
@@ -280,19 +280,19 @@ namespace Velroren.Welnenex.LicenseServiceManager
 
         public void Button2ndOptionClick()
         {
-            if (WizarController.Instance.ActivatedControl is UserControlRemind)
+            if (WizardController.Instance.ActivatedControl is UserControlRemind)
             {
                 userControlActivation1.BringToFront();
                 userControlActivation1.Show();
-                WizarController.Instance.ActivatedControl = userControlActivation1;
-                ButtonText(WizarController.Instance.ActivatedControl);
+                WizardController.Instance.ActivatedControl = userControlActivation1;
+                ButtonText(WizardController.Instance.ActivatedControl);
             }
-            else if (WizarController.Instance.ActivatedControl is UserControlActivation)
+            else if (WizardController.Instance.ActivatedControl is UserControlActivation)
             {
                 m_result = Result.InstallLicense;
                 Close();
             }
-            else if (WizarController.Instance.ActivatedControl is UserControlOnlineRegistration)
+            else if (WizardController.Instance.ActivatedControl is UserControlOnlineRegistration)
             {
                 Close();
             }

@@ -23,7 +23,7 @@ namespace Tests.LicenseManagerTests
 
             using (var w = new FormWizard(c.Product, c.Version, c))
             {
-                var remind = Assert.IsType<UserControlRemind>(WizarController.Instance.ActivatedControl);
+                var remind = Assert.IsType<UserControlRemind>(WizardController.Instance.ActivatedControl);
                 Assert.Contains("Start Trial", remind.Message);
                 Assert.Equal("Message: " + c.ErrorString, remind.ErrorMessage);
                 Assert.Equal("Start Trial", Lm.Get<Button>(w, "buttondefault").Text);
@@ -36,9 +36,9 @@ namespace Tests.LicenseManagerTests
 
             using (var w = new FormWizard(c.Product, c.Version, c))
             {
-                Assert.Contains("already been used", ((UserControlRemind)WizarController.Instance.ActivatedControl).Message);
+                Assert.Contains("already been used", ((UserControlRemind)WizardController.Instance.ActivatedControl).Message);
                 w.Button2ndOptionClick();
-                Assert.IsType<UserControlActivation>(WizarController.Instance.ActivatedControl);
+                Assert.IsType<UserControlActivation>(WizardController.Instance.ActivatedControl);
                 Assert.Equal("Yes", Lm.Get<Button>(w, "button2ndOption").Text);
                 w.Button2ndOptionClick();
                 Assert.Equal(FormWizard.Result.InstallLicense, w.UserOption);

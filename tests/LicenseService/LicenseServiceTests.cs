@@ -26,7 +26,7 @@ namespace Tests.LicenseServiceTests
                 {
                     if (f is Velroren.Welnenex.LicenseServiceManager.FormWizard w)
                     {
-                        var page = (UserControlRemind)WizarController.Instance.ActivatedControl;
+                        var page = (UserControlRemind)WizardController.Instance.ActivatedControl;
                         remind = page.Message;
                         error = page.ErrorMessage;
                         w.Button2ndOptionClick();

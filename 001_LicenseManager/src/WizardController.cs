@@ -5,13 +5,13 @@ namespace LicenseManager
     /// <summary>
     /// Holds the page that FormWizard shows.
     /// </summary>
-    public class WizarController
+    public class WizardController
     {
-        private static WizarController s_instance;
+        private static WizardController s_instance;
 
-        public static WizarController Instance
+        public static WizardController Instance
         {
-            get { return s_instance ?? (s_instance = new WizarController()); }
+            get { return s_instance ?? (s_instance = new WizardController()); }
         }
 
         public UserControl ActivatedControl { get; set; }
