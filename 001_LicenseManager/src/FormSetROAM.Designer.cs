@@ -11,7 +11,7 @@ namespace LicenseManager
     {
         private System.ComponentModel.IContainer components;
         private System.Windows.Forms.Label labelVariableName;
-        private NumericTexBox numericTexBoxRoamValue;
+        private NumericTextBox numericTexBoxRoamValue;
         private System.Windows.Forms.Button buttonOk;
         private System.Windows.Forms.Button buttonCancel;
         private System.Windows.Forms.Label labelMaxValue;
@@ -45,7 +45,7 @@ namespace LicenseManager
             this.imageList1 = new System.Windows.Forms.ImageList(this.components);
             this.numericUpDownRoamingDays = new System.Windows.Forms.NumericUpDown();
             this.pictureBox1 = new System.Windows.Forms.PictureBox();
-            this.numericTexBoxRoamValue = new LicenseManager.NumericTexBox();
+            this.numericTexBoxRoamValue = new LicenseManager.NumericTextBox();
             ((System.ComponentModel.ISupportInitialize)(this.numericUpDownRoamingDays)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.pictureBox1)).BeginInit();
             this.SuspendLayout();

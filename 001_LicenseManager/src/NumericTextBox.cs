@@ -9,14 +9,14 @@ namespace LicenseManager
     /// A text box that takes only numbers within Minimum and Maximum; a value out of bounds or not
     /// a number goes back to the last accepted one when the box is left.
     /// </summary>
-    public class NumericTexBox : UserControl
+    public class NumericTextBox : UserControl
     {
         private readonly TextBox m_textBox = new TextBox { Dock = DockStyle.Fill };
         private decimal? m_numericValue;
 
         public event EventHandler NumericValueChanged;
 
-        public NumericTexBox()
+        public NumericTextBox()
         {
             Controls.Add(m_textBox);
             Height = m_textBox.PreferredHeight;
