@@ -25,7 +25,7 @@ namespace LicenseManager
             WithValidLicense
         };
 
-        private UserControl m_activedControl = null;
+        private UserControl m_activatedControl = null;
         private string m_productName = string.Empty;
         private string m_productVersion = string.Empty;
         private RLMLicenseController m_rlmLicenseService;
@@ -127,14 +127,14 @@ namespace LicenseManager
                 buttondefault.Visible = false;
             }
 
-            m_activedControl = WizardController.Instance.ActivatedControl;
+            m_activatedControl = WizardController.Instance.ActivatedControl;
 
-            if (m_activedControl != null)
+            if (m_activatedControl != null)
             {
-                if ((m_activedControl is UserControlRemind) || (m_activedControl is UserControlActivation))
+                if ((m_activatedControl is UserControlRemind) || (m_activatedControl is UserControlActivation))
                     this.Text = String.Format("Welcome to {0}", m_productName);
 
-                if (m_activedControl is UserControlTroubleShooting)
+                if (m_activatedControl is UserControlTroubleShooting)
                     this.Text = "License troubleshooting";
             }
 
@@ -348,7 +348,7 @@ namespace LicenseManager
 
         private void ButtonText(UserControl activatedControl)
         {
-            string defautOptionText = string.Empty;
+            string defaultOptionText = string.Empty;
             string otherOptionText = string.Empty;
 
             this.button2ndOption.Visible = true;
@@ -358,7 +358,7 @@ namespace LicenseManager
             if (activatedControl is UserControlRemind)
             {
 
-                defautOptionText = "Activate Now";
+                defaultOptionText = "Activate Now";
                 if (this.m_rlmLicenseService.NoProductDefinition == true || this.m_rlmLicenseService.IsRequestedVersionSupported == false)
                 {
                     otherOptionText = "Start Trial";
@@ -378,21 +378,21 @@ namespace LicenseManager
             else  //Activation
                 if (activatedControl is UserControlActivation)
                 {
-                    defautOptionText = "Yes";
+                    defaultOptionText = "Yes";
                     otherOptionText = "No";
                 }
                 else
                     if (activatedControl is UserControlTroubleShooting)
                     {
                         // Troubleshooting shows only buttondefault, labelled "Close".
-                        defautOptionText = "";
+                        defaultOptionText = "";
                         this.button2ndOption.Visible = false;
                         otherOptionText = "Close";
                     }
 
             // The first text goes on button2ndOption and the second on buttondefault, crossing the
             // variable names.
-            this.button2ndOption.Text = defautOptionText;
+            this.button2ndOption.Text = defaultOptionText;
             this.buttondefault.Text = otherOptionText;
 
             this.buttondefault.Focus();
@@ -402,14 +402,14 @@ namespace LicenseManager
         /// Only the reminder page takes both strings. The troubleshooting page takes just the
         /// first, and the activation page takes neither.
         /// </summary>
-        private void UserControlShow(UserControl activatedControl, string msgString, string msgString1)
+        private void UserControlShow(UserControl activatedControl, string msgString, string errorMsgString)
         {
             activatedControl.BringToFront();
             activatedControl.Show();
 
             if (activatedControl is UserControlRemind)
             {
-                (activatedControl as UserControlRemind).SetMsgString(msgString, msgString1);
+                (activatedControl as UserControlRemind).SetMsgString(msgString, errorMsgString);
 
             }
 
