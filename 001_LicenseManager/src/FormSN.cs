@@ -18,7 +18,7 @@ namespace LicenseManager
 
         private bool m_is_admin;
         private bool m_is_local_machine;
-        private Button m_b = null;
+        private Button m_replacementOkButton = null;
 
         /// <summary>
         /// Read only when the form loads, so it must be set before the form is shown. The same
@@ -72,12 +72,12 @@ namespace LicenseManager
             }
 
             // Only the visible OK button is switched. For admins and non-local machines that is
-            // the replacement held in m_b.
+            // the replacement held in m_replacementOkButton.
             if (this.buttonOK.Visible == true)
                 this.buttonOK.Enabled = ret;
 
-            if (m_b != null && m_b.Visible == true)
-                m_b.Enabled = ret;
+            if (m_replacementOkButton != null && m_replacementOkButton.Visible == true)
+                m_replacementOkButton.Enabled = ret;
         }
 
         private void buttonOK_Click(object sender, EventArgs e)
@@ -121,7 +121,7 @@ namespace LicenseManager
                 addButton.Visible = true;
                 addButton.Enabled = false;
 
-                m_b = addButton;
+                m_replacementOkButton = addButton;
             }
             else
             {
@@ -138,7 +138,7 @@ namespace LicenseManager
                     addButton.Visible = true;
                     addButton.Enabled = false;
 
-                    m_b = addButton;
+                    m_replacementOkButton = addButton;
                 }
             }
         }

@@ -24,7 +24,7 @@ namespace Tests.LicenseManagerTests
                 form.OnSNEntered += (s, e, sn) => entered = sn;
                 form.Show();
                 var box = Lm.Get<TextBox>(form, "textBoxSN");
-                var ok = Lm.Get<Button>(form, "m_b");
+                var ok = Lm.Get<Button>(form, "m_replacementOkButton");
                 box.Text = "ab-1";
                 Assert.False(ok.Enabled);
                 box.Text = "abcde-100-12x-z";
