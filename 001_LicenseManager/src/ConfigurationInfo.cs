@@ -12,12 +12,12 @@ namespace LicenseManager
 	[ XmlRoot("ConfigurationInfo") ]
 	public class ConfigurationInfo
 	{
-		private bool m_needCustomerInforation = true;
+		private bool m_needCustomerInformation = true;
 		[XmlAttribute("NeedCustomerInfo")]
 		public bool NeedCustomerInformation
 		{
-			get { return m_needCustomerInforation; }
-			set { m_needCustomerInforation = value; }
+			get { return m_needCustomerInformation; }
+			set { m_needCustomerInformation = value; }
 		}
 
 		private String m_emailAddress = String.Empty;
@@ -122,8 +122,8 @@ namespace LicenseManager
 			{
 				// With no resolver, no external DTDs or entities are fetched while reading.
 				reader.XmlResolver = null;
-				XmlSerializer xmlSearializer = new XmlSerializer(typeof(ConfigurationInfo));
-				obj = xmlSearializer.Deserialize(reader);
+				XmlSerializer xmlSerializer = new XmlSerializer(typeof(ConfigurationInfo));
+				obj = xmlSerializer.Deserialize(reader);
 			}
 
 			return obj as ConfigurationInfo;
