@@ -90,7 +90,7 @@ namespace LicenseManager.UI.Views
             // another computer, a dongle or a network adapter.
             if (SharedParameters.ContainsKey(LICENSE_STATUS) &&
                     SharedParameters[LICENSE_STATUS] != null                &&   // Verify that license status exists.
-                    Convert.ToInt16(SharedParameters[LICENSE_STATUS]) == -4)
+                    Convert.ToInt16(SharedParameters[LICENSE_STATUS]) == RLM.RLM_EL_NOTTHISHOST)
             {
                 panelNoSeats.Visible = true;
                 string msg = "You have installed a license file created for another computer, " +
