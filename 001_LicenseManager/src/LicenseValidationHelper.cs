@@ -240,15 +240,13 @@ namespace LicenseManager
         public string GetClientName()
         {
             string key = GetCompanyRegistryKey();
-            string client = GetStringFromRegistry(key, "Client");
-            return client;
+            return GetStringFromRegistry(key, "Client");
         }
 
         public string GetClientContact()
         {
             string key = GetCompanyRegistryKey();
-            string client = GetStringFromRegistry(key, "Contact");
-            return client;
+            return GetStringFromRegistry(key, "Contact");
         }
 
         //Write to the registry the client details supplied by the user.
@@ -518,9 +516,7 @@ namespace LicenseManager
         public string BuildLicenseTextFromFile(string path)
         {
             //Assume a single line.
-            string ver_number = System.IO.File.ReadAllText(path);
-
-            return ver_number;
+            return System.IO.File.ReadAllText(path);
         }
     }
 }

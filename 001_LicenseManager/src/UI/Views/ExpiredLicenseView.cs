@@ -79,8 +79,7 @@ namespace LicenseManager.UI.Views
                     // A new activation view is built on every read. If its constructor throws, the
                     // error is logged and whatever was stored before is returned, which may be
                     // null.
-                    ActivateLicenseView alv = new ActivateLicenseView();
-                    m_secondButtonNextStep = alv;
+                    m_secondButtonNextStep = new ActivateLicenseView();
                 }
                 catch(Exception ex)
                 {

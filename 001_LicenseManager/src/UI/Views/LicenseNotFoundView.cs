@@ -93,10 +93,9 @@ namespace LicenseManager.UI.Views
                     Convert.ToInt16(SharedParameters[LICENSE_STATUS]) == RLM.RLM_EL_NOTTHISHOST)
             {
                 panelNoSeats.Visible = true;
-                string msg = "You have installed a license file created for another computer, " +
-                             "your dongle may be unplugged, " +
-                             "or your network adapter has been disabled";
-                labelLicenseAlreadyInUse.Text = msg;
+                labelLicenseAlreadyInUse.Text = "You have installed a license file created for another computer, " +
+                                                "your dongle may be unplugged, " +
+                                                "or your network adapter has been disabled";
                 labelLicenseAlreadyInUse.Visible = true;
             }
             // If the reason we can't get one is because we already have some licenses checked out, 
