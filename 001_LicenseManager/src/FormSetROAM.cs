@@ -81,11 +81,11 @@ namespace LicenseManager
 
             this.Cursor = Cursors.WaitCursor;
 
-            int i = (int)numericUpDownRoamingDays.Value;
+            int days = (int)numericUpDownRoamingDays.Value;
 
             // The up-down is the source of the saved value. The text box only carries it as a
             // whole number, e.g. "7".
-            numericTexBoxRoamValue.Text = i.ToString();
+            numericTexBoxRoamValue.Text = days.ToString();
 
 
             if (numericTexBoxRoamValue.Text.Trim().Equals(String.Empty))

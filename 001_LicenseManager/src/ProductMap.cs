@@ -107,14 +107,14 @@ namespace LicenseManager
         /// </summary>
         public static string GetLicenseNameFromProductName(string productName)
         {
-            string rv = productName.Replace(" ", "");
+            string licenseName = productName.Replace(" ", "");
 
-            if (rv.ToUpper() == "VISUALMODFLOWFLEX")
+            if (licenseName.ToUpper() == "VISUALMODFLOWFLEX")
             {
                 return VisualMODFLOW;
             }
 
-            return rv;
+            return licenseName;
         }
 
         /// <summary>

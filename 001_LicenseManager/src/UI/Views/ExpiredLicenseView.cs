@@ -93,7 +93,7 @@ namespace LicenseManager.UI.Views
 
         public void SetTrialLicenseLabel()
         {
-            string suggested1 = "Contact Sales in order to purchase a license.";
+            string suggestion = "Contact Sales in order to purchase a license.";
 
 
 
@@ -119,7 +119,7 @@ namespace LicenseManager.UI.Views
             if (m_trial_license_already_used)
             {
                 warning = "A Trial license for " + SharedParameters[PRODUCT_NAME].ToString() + " has already been used.";
-                labelMessage.Text = suggested1;
+                labelMessage.Text = suggestion;
             }
             else if (!m_expired)
             {
@@ -133,7 +133,7 @@ namespace LicenseManager.UI.Views
                 else
                 {
                     warning = SharedParameters[PRODUCT_NAME].ToString() + " Trial Expired.";
-                    labelMessage.Text = suggested1;
+                    labelMessage.Text = suggestion;
                 }
             }
 
@@ -150,7 +150,7 @@ namespace LicenseManager.UI.Views
                     _licenseName = "License";
                 }
                 warning = "The " + SharedParameters[PRODUCT_NAME].ToString() + " " + _licenseName + " has Expired.";
-                labelMessage.Text = suggested1;
+                labelMessage.Text = suggestion;
             }
 
             // Every branch above sets warning, so the designer placeholder text is always
