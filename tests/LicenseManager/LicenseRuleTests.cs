@@ -11,12 +11,12 @@ using R = LicenseManager.LicenseControllerInternals;
 
 namespace Tests.LicenseManagerTests
 {
-    /// <summary>Jobs L8-L14 and the rules the license jobs rest on.</summary>
+    /// <summary>The license rules and the classes beside the screens: serial numbers, the key library, settings, product names, logging, Initializer and the feature message.</summary>
     [Collection("LicenseManager")]
     public class LicenseRuleTests
     {
         [Fact]
-        public void L8_SerialNumberForm_AndRegistryStorage()
+        public void SerialNumberForm_AndRegistryStorage()
         {
             using (var form = new FormSN())
             {
@@ -123,7 +123,7 @@ namespace Tests.LicenseManagerTests
         }
 
         [Fact]
-        public void L9_LicManager_RefusesKeys_AndMapsModuleBits()
+        public void LicManager_RefusesKeys_AndMapsModuleBits()
         {
             var none = new LicManager("X", "LmNoSuchProduct");
             Assert.False(none.IsLicenseExist());
@@ -152,7 +152,7 @@ namespace Tests.LicenseManagerTests
         }
 
         [Fact]
-        public void L10_SettingsXml_MergeAndRoundTrip()
+        public void SettingsXml_MergeAndRoundTrip()
         {
             var a = new ConfigurationInfo { DefaultProduct = "AquaChem" };
             a.ProductList.Add(new Product { ProductName = "AquaChem", ProductVersionList = { "11.0", "12.0" } });
@@ -177,7 +177,7 @@ namespace Tests.LicenseManagerTests
         }
 
         [Fact]
-        public void L11_ProductMap()
+        public void ProductMapLookups()
         {
             Assert.Equal(ProductMap.LicenseTestClient, ProductMap.GetLicenseNameFromShortName("tlmct"));
             Assert.Equal(ProductMap.TestBed, ProductMap.GetLicenseNameFromShortName("WHTBX"));
@@ -203,7 +203,7 @@ namespace Tests.LicenseManagerTests
         }
 
         [Fact]
-        public void L12_Logging_ToFileAndRegisteredLoggers()
+        public void Logging_ToFileAndRegisteredLoggers()
         {
             Lm.Controller();
             EventLogger.ClearLoggers();
@@ -226,7 +226,7 @@ namespace Tests.LicenseManagerTests
         }
 
         [Fact]
-        public void L13_InitializerGetString_DecryptsWhatTheSameSchemeEncrypted()
+        public void InitializerGetString_DecryptsWhatTheSameSchemeEncrypted()
         {
             var key = new PasswordDeriveBytes("phrase", null).GetBytes(32);
             var enc = new RijndaelManaged { Mode = CipherMode.CBC }.CreateEncryptor(key, Encoding.UTF8.GetBytes("349234hkljdf3nxz"));
@@ -236,7 +236,7 @@ namespace Tests.LicenseManagerTests
         }
 
         [Fact]
-        public void L14_FeatureMessage_NamesTheFeature()
+        public void FeatureMessage_NamesTheFeature()
         {
             var runner = new FeedBackGUIRunner { FeatureName = "pivot", FeatureDispName = "Pivot Tables" };
             string shown = null;

@@ -10,12 +10,12 @@ using Xunit;
 
 namespace Tests.LicenseManagerTests
 {
-    /// <summary>Jobs L1-L7: the start, the menu and the license screens with the refusing stand-in.</summary>
+    /// <summary>The start, the menu and the license screens with the refusing stand-in.</summary>
     [Collection("LicenseManager")]
-    public class LicenseJobTests
+    public class LicenseScreenTests
     {
         [Fact]
-        public void L1_RefusedCheckout_ShowsWizard_TrialRefused_CancelSaysNo()
+        public void RefusedCheckout_ShowsWizard_TrialRefused_CancelSaysNo()
         {
             var c = Lm.Controller();
             Assert.False(c.Checkout());
@@ -50,7 +50,7 @@ namespace Tests.LicenseManagerTests
         }
 
         [Fact]
-        public void L2_LicenseMenu_ShowsOnlyWhatTheStateAllows()
+        public void LicenseMenu_ShowsOnlyWhatTheStateAllows()
         {
             var c = Lm.Controller();
             c.Checkout();
@@ -67,7 +67,7 @@ namespace Tests.LicenseManagerTests
         }
 
         [Fact]
-        public void L3_Activation_RefusesBadKeysBeforeAnyCall_AndShowsTheRefusal()
+        public void Activation_RefusesBadKeysBeforeAnyCall_AndShowsTheRefusal()
         {
             var c = Lm.Controller();
             using (var form = c.CreateLicenseWizard(new ActivateLicenseView()))
@@ -109,7 +109,7 @@ namespace Tests.LicenseManagerTests
         }
 
         [Fact]
-        public void L4_LicensePicker_NoServerLicenses_ChangeServer_TlicMarker()
+        public void LicensePicker_NoServerLicenses_ChangeServer_TlicMarker()
         {
             var c = Lm.Controller();
             File.WriteAllText(Path.Combine(c.ProductProgramDataPath, "KEY1.tlic"), "");
@@ -133,7 +133,7 @@ namespace Tests.LicenseManagerTests
         }
 
         [Fact]
-        public void L5_Release_RefusedByStandIn_TryAgainCountsTries()
+        public void Release_RefusedByStandIn_TryAgainCountsTries()
         {
             var c = Lm.Controller();
             Assert.False(c.Checkout());
@@ -153,7 +153,7 @@ namespace Tests.LicenseManagerTests
         }
 
         [Fact]
-        public void L6_NotFoundAndExpiredViews()
+        public void NotFoundAndExpiredViews()
         {
             var c = Lm.Controller();
             using (var form = c.CreateLicenseWizard(new LicenseNotFoundView()))
@@ -187,7 +187,7 @@ namespace Tests.LicenseManagerTests
         }
 
         [Fact]
-        public void L7_Roaming_FormShowsLimitsAndSavesDays()
+        public void Roaming_FormShowsLimitsAndSavesDays()
         {
             Lm.Controller();
             var roaming = LicenseRoaming.Instance();
