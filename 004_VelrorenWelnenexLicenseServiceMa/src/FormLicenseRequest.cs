@@ -130,7 +130,7 @@ namespace Velroren.Welnenex.LicenseServiceManager
             {
                 this.textBoxHost.Enabled = true;
             }
-            // This binding is added after the radios were set by hand at lines 88-89, so those
+            // This binding is added after the radios were set by hand above, so those
             // assignments do not go through it.
             Binding bindStandAlone = new Binding("Checked", m_licenseRequest, "StandAlone", true);
             radioButtonStandAlone.DataBindings.Add(bindStandAlone);
@@ -252,8 +252,8 @@ namespace Velroren.Welnenex.LicenseServiceManager
         {
             // get the machine information
             MachineInformation info = LicenseManager.RLMLicenseController.Instance.GetMachineInformation();
-            // Two separate sources of machine information are added to the request. The caller at
-            // line 270 ignores the returned string and relies on these side effects on
+            // Two separate sources of machine information are added to the request. The caller,
+            // FormLicenseRequest_Load, ignores the returned string and relies on these side effects on
             // m_licenseRequest.
             m_licenseRequest.AddMachineInformation(info);
 
@@ -291,7 +291,7 @@ namespace Velroren.Welnenex.LicenseServiceManager
             this.buttonEmailRequest.Enabled = false;
 
             // RetrieveMachineInfo must run before DataBinding. It fills StringOfMachineInformation
-            // before the host box binds to it and before line 125 checks it for blank.
+            // before the host box binds to it and before DataBinding checks it for blank.
             this.RetrieveMachineInfo();
             this.DataBinding();
             // This call only colours the empty fields, because its result is discarded here. Both
