@@ -332,9 +332,6 @@ namespace Velroren.Welnenex.LicenseServiceManager
             if (sfd.ShowDialog() == DialogResult.OK)
             {
                 // save it to specific file name
-                string str = sfd.FileName;
-                string bgstr = LicenseManager.LicenseRequestController.Instance().FullFileName;
-
                 string fileName = sfd.FileName;
 
                 try
