@@ -373,7 +373,7 @@ namespace Velroren.Welnenex.LicenseServiceManager
         {
             // The path is read before the try so the catch block can remove the request file at
             // this path if creating or e-mailing throws.
-            string bgstr = LicenseManager.LicenseRequestController.Instance().FullFileName;
+            string requestFileName = LicenseManager.LicenseRequestController.Instance().FullFileName;
             try
             {
                 // let's generate the request file
@@ -393,9 +393,9 @@ namespace Velroren.Welnenex.LicenseServiceManager
             {
                 MessageBox.Show(ex.Message, Properties.Resources.MessageBox_Title_Error,
                     MessageBoxButtons.OK, MessageBoxIcon.Error);
-                if (System.IO.File.Exists(bgstr))
+                if (System.IO.File.Exists(requestFileName))
                 {
-                    System.IO.File.Delete(bgstr);
+                    System.IO.File.Delete(requestFileName);
                 }
             }
         }
