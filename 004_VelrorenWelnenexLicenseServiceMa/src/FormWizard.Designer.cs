@@ -129,15 +129,15 @@ namespace Velroren.Welnenex.LicenseServiceManager
             }          
             
 
-            m_activedControl = WizardController.Instance.ActivatedControl;
+            m_activatedControl = WizardController.Instance.ActivatedControl;
 
-            if (m_activedControl != null)
+            if (m_activatedControl != null)
             {
-                if (m_activedControl is UserControlRemind || m_activedControl is UserControlActivation)
+                if (m_activatedControl is UserControlRemind || m_activatedControl is UserControlActivation)
                 {
                     this.Text = string.Format("Welcome to {0}", m_productName);
                 }
-                if (m_activedControl is UserControlTroubleShooting)
+                if (m_activatedControl is UserControlTroubleShooting)
                 {
                     this.Text = "License troubleshooting";
                 }
@@ -498,7 +498,7 @@ namespace Velroren.Welnenex.LicenseServiceManager
         private UserControlOnlineRegistration userControlOnlineRegistration1;
         #endregion
 
-        System.Windows.Forms.UserControl m_activedControl = null;
+        System.Windows.Forms.UserControl m_activatedControl = null;
  
         IRLMLicenseService m_rlmLicenseService = null;
         LicenseService m_licenseService        = null;
