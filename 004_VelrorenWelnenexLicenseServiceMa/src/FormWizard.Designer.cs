@@ -34,12 +34,12 @@ namespace Velroren.Welnenex.LicenseServiceManager
       
 
             string remindMsgString = string.Empty;
-            string msgString1      = string.Empty;
+            string errorMsgString  = string.Empty;
 
             if (m_rlmLicenseService.DemoActivationFileExisted)
             {
                 WizardController.Instance.ActivatedControl = userControlRemind1;
-                msgString1 = m_rlmLicenseService.GetErrorString;
+                errorMsgString = m_rlmLicenseService.GetErrorString;
                 remindMsgString = "A trial license has already been used on this computer.";
                 this.buttondefault.Text = "Go!";
                 buttondefault.Visible = false;
@@ -50,7 +50,7 @@ namespace Velroren.Welnenex.LicenseServiceManager
                 if (m_rlmLicenseService.NoProductDefinition)
                 {
                     WizardController.Instance.ActivatedControl = userControlRemind1;
-                    msgString1 = m_rlmLicenseService.GetErrorString;
+                    errorMsgString = m_rlmLicenseService.GetErrorString;
                     remindMsgString = string.Format("Welcome to {0}" + 
                                                Environment.NewLine + Environment.NewLine + "Select the 'Start Trial' button to begin your trial." 
                                                + Environment.NewLine +
@@ -65,7 +65,7 @@ namespace Velroren.Welnenex.LicenseServiceManager
                     if (!m_rlmLicenseService.DoesDemoExpire && m_rlmLicenseService.IsLicenseDemo)
                     {
                         WizardController.Instance.ActivatedControl = userControlRemind1;
-                        msgString1 = "";
+                        errorMsgString = "";
                         remindMsgString = string.Format("Welcome to {0}"
                                                 + Environment.NewLine
                                                 + "You have {1} days left in your trial." 
@@ -82,7 +82,7 @@ namespace Velroren.Welnenex.LicenseServiceManager
                     {
                         WizardController.Instance.ActivatedControl = userControlRemind1;
                         buttondefault.Visible = false;
-                        msgString1 = m_rlmLicenseService.GetErrorString;
+                        errorMsgString = m_rlmLicenseService.GetErrorString;
                         remindMsgString = string.Format("Your trial of {0} has expired.", m_productName);
                     }
                     
@@ -90,7 +90,7 @@ namespace Velroren.Welnenex.LicenseServiceManager
                     {
                         WizardController.Instance.ActivatedControl = userControlRemind1;
                         buttondefault.Visible = false;
-                        msgString1 = m_rlmLicenseService.GetErrorString;
+                        errorMsgString = m_rlmLicenseService.GetErrorString;
                         remindMsgString = string.Format("Your license of {0} has expired.", m_productName);
                     }
 
@@ -100,7 +100,7 @@ namespace Velroren.Welnenex.LicenseServiceManager
                      
                         buttondefault.Visible = true;
                         WizardController.Instance.ActivatedControl = userControlRemind1;
-                        msgString1 = m_rlmLicenseService.GetErrorString;
+                        errorMsgString = m_rlmLicenseService.GetErrorString;
                         remindMsgString = string.Format("Welcome to {0}"
                                                + Environment.NewLine
                                                 + Environment.NewLine + "Select the 'Start Trial' button to begin your trial." 
@@ -114,7 +114,7 @@ namespace Velroren.Welnenex.LicenseServiceManager
                     else
                     {
                          WizardController.Instance.ActivatedControl = userControlRemind1;                        
-                        msgString1 = m_rlmLicenseService.GetErrorString;
+                        errorMsgString = m_rlmLicenseService.GetErrorString;
                         remindMsgString = string.Format("Welcome to {0}"
                                              + Environment.NewLine
                                                 + Environment.NewLine + "Select 'Activate Now' if you have purchased a license." 
@@ -142,7 +142,7 @@ namespace Velroren.Welnenex.LicenseServiceManager
                     this.Text = "License troubleshooting";
                 }
             }
-            UserControlShow(WizardController.Instance.ActivatedControl, remindMsgString, "Message: " +msgString1);
+            UserControlShow(WizardController.Instance.ActivatedControl, remindMsgString, "Message: " +errorMsgString);
             ButtonText(WizardController.Instance.ActivatedControl);
         }
 
@@ -337,14 +337,14 @@ namespace Velroren.Welnenex.LicenseServiceManager
             buttondefault.Focus();
         }
 
-        private void UserControlShow(System.Windows.Forms.UserControl activatedControl,string msgString,string msgString1)
+        private void UserControlShow(System.Windows.Forms.UserControl activatedControl,string msgString,string errorMsgString)
         {
              
             activatedControl.BringToFront();
             activatedControl.Show();
             if (activatedControl is UserControlRemind)
             {
-                (activatedControl as UserControlRemind).SetMsgString(msgString, msgString1);
+                (activatedControl as UserControlRemind).SetMsgString(msgString, errorMsgString);
             }
             if (activatedControl is UserControlTroubleShooting)
             {
