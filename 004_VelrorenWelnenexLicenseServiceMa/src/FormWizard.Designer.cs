@@ -302,7 +302,7 @@ namespace Velroren.Welnenex.LicenseServiceManager
         private void ButtonText(System.Windows.Forms.UserControl activatedControl)
         {
             string button2ndString = string.Empty;
-            string buttonDefaultSting = string.Empty;
+            string buttonDefaultString = string.Empty;
             button2ndOption.Visible = true;
             buttondefault.Visible   = true;
             if (activatedControl is UserControlRemind)
@@ -310,11 +310,11 @@ namespace Velroren.Welnenex.LicenseServiceManager
                 button2ndString = "Activate Now";
                 if (m_rlmLicenseService.NoProductDefinition || !m_rlmLicenseService.IsRequestedVersionSupported)
                 {
-                    buttonDefaultSting = "Start Trial";
+                    buttonDefaultString = "Start Trial";
                 }
                 else
                 {
-                    buttonDefaultSting = "Go!";
+                    buttonDefaultString = "Go!";
                 }
                 if (m_rlmLicenseService.DoesDemoExpire || m_rlmLicenseService.DoesLicenseExpire || m_rlmLicenseService.DemoActivationFileExisted)
                 {
@@ -324,16 +324,16 @@ namespace Velroren.Welnenex.LicenseServiceManager
             else if (activatedControl is UserControlActivation)
             {
                 button2ndString = "Yes";
-                buttonDefaultSting = "No";
+                buttonDefaultString = "No";
             }
             else if (activatedControl is UserControlTroubleShooting)
             {
                 button2ndString   = "";
                 button2ndOption.Visible = false;
-                buttonDefaultSting = "Close";
+                buttonDefaultString = "Close";
             }
             button2ndOption.Text = button2ndString;
-            buttondefault.Text   = buttonDefaultSting;
+            buttondefault.Text   = buttonDefaultString;
             buttondefault.Focus();
         }
 
