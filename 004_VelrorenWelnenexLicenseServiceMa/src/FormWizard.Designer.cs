@@ -201,8 +201,7 @@ namespace Velroren.Welnenex.LicenseServiceManager
 
         private bool registrationFormSubmitted()
         {
-            string productName = m_productName;
-            return userControlOnlineRegistration1.TransmitData(productName);
+            return userControlOnlineRegistration1.TransmitData(m_productName);
         }
 
         private void saveRegistrationFormState()
