@@ -10,12 +10,12 @@ using Xunit;
 
 namespace Tests.LicenseServiceTests
 {
-    /// <summary>Job V1: the license service's wizard, request form and no-license dialog with the refusing stand-in.</summary>
+    /// <summary>The license service's wizard, request form and no-license dialog with the refusing stand-in.</summary>
     [Collection("LicenseManager")]
     public class LicenseServiceTests
     {
         [Fact]
-        public void V1_RefusedCheck_WizardActivateNowNo_OpensRequestForm_ThenNoLicenseFound_CancelSaysNo()
+        public void RefusedCheck_WizardActivateNowNo_OpensRequestForm_ThenNoLicenseFound_CancelSaysNo()
         {
             var c = Lm.Controller();
             new LicenseValidationHelper().WriteSerialNumber(c.Product, c.Version, "SN-1234");
@@ -64,7 +64,7 @@ namespace Tests.LicenseServiceTests
         }
 
         [Fact]
-        public void V1_RequestForm_EnablesButtonsOnlyWhenRequiredFieldsAndNetworkCountAreValid()
+        public void RequestForm_EnablesButtonsOnlyWhenRequiredFieldsAndNetworkCountAreValid()
         {
             using (var f = new FormLicenseRequest("TLMCT", new Version(1, 0), "SN-1"))
             {
@@ -94,7 +94,7 @@ namespace Tests.LicenseServiceTests
         }
 
         [Fact]
-        public void V1_RequestFile_HoldsWhatWasTyped()
+        public void RequestFile_HoldsWhatWasTyped()
         {
             using (var f = new FormLicenseRequest("License Client Test", new Version(1, 0), "SN-1"))
             {
@@ -126,7 +126,7 @@ namespace Tests.LicenseServiceTests
         }
 
         [Fact]
-        public void V1_NoLicenseFound_ReturnsTheChosenOption()
+        public void NoLicenseFound_ReturnsTheChosenOption()
         {
             using (var f = new FormNoLicenseFound("refused"))
             {
