@@ -18,7 +18,7 @@ namespace PrintReady
         public void AddSlides(string exportFilePath, Slide[] slides, bool portrait)
         {
             // Put templates in xml format into the package.
-            Intialize(exportFilePath);
+            Initialize(exportFilePath);
 
             // Add the new slide into the slide list after the slide that you want to copy.
 
@@ -156,7 +156,7 @@ namespace PrintReady
             string queryName = String.Empty;
 
             // Open the prepared package.
-            Intialize(filePath);
+            Initialize(filePath);
 
            
             var texts = m_slideTemplate.Slide.Descendants<A.Text>();
@@ -183,7 +183,7 @@ namespace PrintReady
 
 
         // Initialize the powerpoint metadata values
-        private void Intialize(string exportFilePath)
+        private void Initialize(string exportFilePath)
         {   
             // The package is opened for writing, and the first slide part is always treated as the
             // template.
@@ -230,8 +230,8 @@ namespace PrintReady
                 // Icon cell first, then description cell, both with 10 pt text. This assumes the
                 // table has two columns.
                 tableRow.Append(
-                    this.CreateDrawingCell(idBase + suffix, (Int32Value)1000, imageWidthEMU, imageHeightEMU),
-                    this.CreateTextCell(image.ImageDesc, (Int32Value)1000));
+                    this.CreateDrawingCell(idBase + suffix, 1000, imageWidthEMU, imageHeightEMU),
+                    this.CreateTextCell(image.ImageDesc, 1000));
 
                 table.Append(tableRow);
 
@@ -465,9 +465,7 @@ namespace PrintReady
                             Bottom = 20000 
                             })) { Dpi = 0, RotateWithShape = true })); 
 
-            var drawingCell = tc;
-
-            return drawingCell;
+            return tc;
         }
 
 
