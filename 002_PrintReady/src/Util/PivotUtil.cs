@@ -18,16 +18,15 @@ namespace PrintReady.Util {
       public static void ExportPivotData(string tempFilePath, DataSheet pivotSheet, string connectionString, string command) {
          using (SpreadsheetDocument document = SpreadsheetDocument.Open(tempFilePath, true)) {
 
-            PivotTableCacheDefinitionPart Cachepart1 = document.WorkbookPart.AddNewPart<PivotTableCacheDefinitionPart>();
-            PivotTableCacheDefinitionPart pivotTableCacheDefinitionPart1 = Cachepart1;
-            var pivtableCacheRecordsPart1 = Cachepart1.AddNewPart<PivotTableCacheRecordsPart>();
+            PivotTableCacheDefinitionPart cacheDefinitionPart = document.WorkbookPart.AddNewPart<PivotTableCacheDefinitionPart>();
+            var cacheRecordsPart = cacheDefinitionPart.AddNewPart<PivotTableCacheRecordsPart>();
 
             // ConnectionId = 1 ties this cache to the connection created below with Id = 1.
             // RefreshOnLoad makes the data load when the file is opened, replacing the one-field
             // placeholder.
-            pivotTableCacheDefinitionPart1.PivotCacheDefinition = new PivotCacheDefinition()
+            cacheDefinitionPart.PivotCacheDefinition = new PivotCacheDefinition()
             {
-               Id = Cachepart1.GetIdOfPart(pivtableCacheRecordsPart1),
+               Id = cacheDefinitionPart.GetIdOfPart(cacheRecordsPart),
                EnableRefresh = true,
                RefreshOnLoad = true,
                RefreshedBy = "Author",
@@ -45,16 +44,15 @@ namespace PrintReady.Util {
 
             // The single record holds one value for the single placeholder field, so Count stays 1
             // and matches the field's MinValue and MaxValue of 1.
-            pivtableCacheRecordsPart1.PivotCacheRecords =
+            cacheRecordsPart.PivotCacheRecords =
               new PivotCacheRecords(new PivotCacheRecord(new NumberItem { Val = 1 }
                 )) { Count = 1 };
 
             var worksheetPart = ExcelUtil.GetWorksheetPart(document, pivotSheet.SheetName);
 
-            PivotTablePart part1 = worksheetPart.AddNewPart<PivotTablePart>();
-            PivotTablePart pivotTablePart1 = part1;
+            PivotTablePart pivotTablePart = worksheetPart.AddNewPart<PivotTablePart>();
 
-            pivotTablePart1.PivotTableDefinition = new PivotTableDefinition()
+            pivotTablePart.PivotTableDefinition = new PivotTableDefinition()
             {
                Name = "test",
                DataCaption = "values",
@@ -76,7 +74,7 @@ namespace PrintReady.Util {
 
             // The pivot table part must reference the same cache part under the same relationship
             // id that the workbook uses.
-            part1.AddPart(Cachepart1, document.WorkbookPart.GetIdOfPart(Cachepart1));
+            pivotTablePart.AddPart(cacheDefinitionPart, document.WorkbookPart.GetIdOfPart(cacheDefinitionPart));
 
             worksheetPart.Worksheet.Save();
            
@@ -102,7 +100,7 @@ namespace PrintReady.Util {
             // relationship to the cache part. This replaces any existing PivotCaches element in
             // the workbook.
             document.WorkbookPart.Workbook.PivotCaches = 
-               new PivotCaches(new PivotCache(){ CacheId = 7, Id = document.WorkbookPart.GetIdOfPart(Cachepart1) });
+               new PivotCaches(new PivotCache(){ CacheId = 7, Id = document.WorkbookPart.GetIdOfPart(cacheDefinitionPart) });
          }
       }
       
