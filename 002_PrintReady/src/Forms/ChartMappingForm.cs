@@ -75,7 +75,7 @@ namespace PrintReady.Forms
             get { return m_dateMapping; }
         }
 
-        private string L = Properties.Resources.MappingType, T = Properties.Resources.Target, S = Properties.Resources.Source;
+        private string mappingTypeColumn = Properties.Resources.MappingType, targetColumn = Properties.Resources.Target, sourceColumn = Properties.Resources.Source;
 
         private Panel panelButtons;
         private Button buttonOK;
@@ -100,16 +100,13 @@ namespace PrintReady.Forms
             BindableValueList allTargetsValueList = new BindableValueList(allTargets, string.Empty, "Name", "Index", ultraGrid);
             ValueList pivotSourcesList = new ValueList();
             ValueList dateSourcesList = new ValueList();
-            string t;
             foreach (string columnName in pivotColumnNames)
             {
-                t = columnName;
-                pivotSourcesList.ValueListItems.Add(t);
+                pivotSourcesList.ValueListItems.Add(columnName);
             }
             foreach (string columnName in dateColumnNames)
             {
-                t = columnName;
-                dateSourcesList.ValueListItems.Add(t);
+                dateSourcesList.ValueListItems.Add(columnName);
             }
 
             // The value lists must be inserted at these indices before DataSource is assigned,
@@ -147,8 +144,8 @@ namespace PrintReady.Forms
                 int row = 0;
                 // The target cell holds the wrapper's Index as its data value, parsed back to an
                 // int and used as a position in allTargets.
-                m_dateMapping = allTargets[int.Parse(ultraGrid.Rows[row].Cells[T].Value.ToString())].Mapping;
-                m_dateMapping.SourceName = ultraGrid.Rows[row].Cells[S].Value.ToString();
+                m_dateMapping = allTargets[int.Parse(ultraGrid.Rows[row].Cells[targetColumn].Value.ToString())].Mapping;
+                m_dateMapping.SourceName = ultraGrid.Rows[row].Cells[sourceColumn].Value.ToString();
                 row++;
                 // Fills the chart mappings in place, one grid row per series, skipping row 0,
                 // which was consumed above.
@@ -157,9 +154,9 @@ namespace PrintReady.Forms
                     for (int j = 0; j < m_baseChartMappings[i].ColumnMappings.Length; ++j)
                     {
                         // Each row gets its own copy, so two rows with the same target keep their own sources.
-                        ColumnMapping target = allTargets[int.Parse(ultraGrid.Rows[row].Cells[T].Value.ToString())].Mapping;
+                        ColumnMapping target = allTargets[int.Parse(ultraGrid.Rows[row].Cells[targetColumn].Value.ToString())].Mapping;
                         m_baseChartMappings[i].ColumnMappings[j] = new ColumnMapping() { TargetName = target.TargetName, OriginalColumnNumber = target.OriginalColumnNumber };
-                        m_baseChartMappings[i].ColumnMappings[j].SourceName = ultraGrid.Rows[row].Cells[S].Value.ToString();
+                        m_baseChartMappings[i].ColumnMappings[j].SourceName = ultraGrid.Rows[row].Cells[sourceColumn].Value.ToString();
                         row++;
                     }
                 }
@@ -197,7 +194,7 @@ namespace PrintReady.Forms
             UltraGrid grid = (UltraGrid)sender;
             if (grid.ActiveCell == null)
             {
-                grid.Rows[0].Cells[T].Activate();
+                grid.Rows[0].Cells[targetColumn].Activate();
                 grid.PerformAction(UltraGridAction.EnterEditMode);
             }
         }
@@ -210,28 +207,28 @@ namespace PrintReady.Forms
         {
             int idx;
             int row = 0;
-            ValueList ashllAllTargets = ultraGrid.DisplayLayout.ValueLists[AllTargetsListIndex];
-            ValueList ashllPivotSources = ultraGrid.DisplayLayout.ValueLists[PivotSourcesListIndex];
-            ValueList ashllDateSources = ultraGrid.DisplayLayout.ValueLists[DateSourcesListIndex];
+            ValueList allTargetsList = ultraGrid.DisplayLayout.ValueLists[AllTargetsListIndex];
+            ValueList pivotSourcesList = ultraGrid.DisplayLayout.ValueLists[PivotSourcesListIndex];
+            ValueList dateSourcesList = ultraGrid.DisplayLayout.ValueLists[DateSourcesListIndex];
 
-            ultraGrid.DisplayLayout.Bands[0].Columns[L].TabStop = false;
-            ultraGrid.DisplayLayout.Bands[0].Columns[L].CellActivation = Activation.NoEdit;
+            ultraGrid.DisplayLayout.Bands[0].Columns[mappingTypeColumn].TabStop = false;
+            ultraGrid.DisplayLayout.Bands[0].Columns[mappingTypeColumn].CellActivation = Activation.NoEdit;
 
-            ultraGrid.DisplayLayout.Bands[0].Columns[T].TabStop = true;
-            ultraGrid.DisplayLayout.Bands[0].Columns[T].Style = Infragistics.Win.UltraWinGrid.ColumnStyle.DropDownList;
-            ultraGrid.DisplayLayout.Bands[0].Columns[T].ValueList = ashllAllTargets;
+            ultraGrid.DisplayLayout.Bands[0].Columns[targetColumn].TabStop = true;
+            ultraGrid.DisplayLayout.Bands[0].Columns[targetColumn].Style = Infragistics.Win.UltraWinGrid.ColumnStyle.DropDownList;
+            ultraGrid.DisplayLayout.Bands[0].Columns[targetColumn].ValueList = allTargetsList;
 
-            ultraGrid.DisplayLayout.Bands[0].Columns[S].TabStop = true;
-            ultraGrid.DisplayLayout.Bands[0].Columns[S].Style = Infragistics.Win.UltraWinGrid.ColumnStyle.DropDownList;
-            ultraGrid.DisplayLayout.Bands[0].Columns[S].ValueList = ashllPivotSources;
+            ultraGrid.DisplayLayout.Bands[0].Columns[sourceColumn].TabStop = true;
+            ultraGrid.DisplayLayout.Bands[0].Columns[sourceColumn].Style = Infragistics.Win.UltraWinGrid.ColumnStyle.DropDownList;
+            ultraGrid.DisplayLayout.Bands[0].Columns[sourceColumn].ValueList = pivotSourcesList;
 
             // Only the date row gets the date source list; every other row uses the pivot list set
             // on the column.
-            ultraGrid.Rows[row].Cells[S].ValueList = ashllDateSources;
+            ultraGrid.Rows[row].Cells[sourceColumn].ValueList = dateSourcesList;
             // With exactly one date column there is no choice to make, so it is preselected.
-            if (ashllDateSources.ValueListItems.Count == 1)
+            if (dateSourcesList.ValueListItems.Count == 1)
             {
-                ultraGrid.Rows[row].Cells[S].Value = ashllDateSources.ValueListItems[0].DataValue;
+                ultraGrid.Rows[row].Cells[sourceColumn].Value = dateSourcesList.ValueListItems[0].DataValue;
             }
 
             row++;
@@ -242,15 +239,15 @@ namespace PrintReady.Forms
                     // Prefills only where a name matches an entry in the list; otherwise the cell
                     // stays empty for the user to choose.
                     // A series whose name matched no target has a null slot and stays empty.
-                    idx = GetValueListIndex(ashllAllTargets, m_baseChartMappings[i].ColumnMappings[j]?.TargetName);
+                    idx = GetValueListIndex(allTargetsList, m_baseChartMappings[i].ColumnMappings[j]?.TargetName);
                     if (idx >= 0)
                     {
-                        ultraGrid.Rows[row].Cells[T].Value = ashllAllTargets.ValueListItems[idx].DataValue;
+                        ultraGrid.Rows[row].Cells[targetColumn].Value = allTargetsList.ValueListItems[idx].DataValue;
                     }
-                    idx = GetValueListIndex(ashllPivotSources, m_baseChartMappings[i].ColumnMappings[j]?.SourceName);
+                    idx = GetValueListIndex(pivotSourcesList, m_baseChartMappings[i].ColumnMappings[j]?.SourceName);
                     if (idx >= 0)
                     {
-                        ultraGrid.Rows[row].Cells[S].Value = ashllPivotSources.ValueListItems[idx].DataValue;
+                        ultraGrid.Rows[row].Cells[sourceColumn].Value = pivotSourcesList.ValueListItems[idx].DataValue;
                     }
                     row++;
                 }
@@ -264,7 +261,7 @@ namespace PrintReady.Forms
         private bool CheckAllMappingsCompleted()
         {
             int row = 0;
-            if (!CellMapped(ultraGrid.Rows[row].Cells[T]) || !CellMapped(ultraGrid.Rows[row].Cells[S]))
+            if (!CellMapped(ultraGrid.Rows[row].Cells[targetColumn]) || !CellMapped(ultraGrid.Rows[row].Cells[sourceColumn]))
             {
                 return false;
             }
@@ -273,7 +270,7 @@ namespace PrintReady.Forms
             {
                 for (int j = 0; j < m_baseChartMappings[i].ColumnMappings.Length; ++j)
                 {
-                    if (!CellMapped(ultraGrid.Rows[row].Cells[T]) || !CellMapped(ultraGrid.Rows[row].Cells[S]))
+                    if (!CellMapped(ultraGrid.Rows[row].Cells[targetColumn]) || !CellMapped(ultraGrid.Rows[row].Cells[sourceColumn]))
                     {
                         return false;
                     }
@@ -464,20 +461,20 @@ namespace PrintReady.Forms
         }
 
         /// <summary>
-        /// Column keys are the resource strings L, T and S, and the grid code looks them up by the
-        /// same keys. One row is added per series slot, including null ones, so the row count
-        /// matches the loops that read the grid.
+        /// Column keys are the resource strings in mappingTypeColumn, targetColumn and
+        /// sourceColumn, and the grid code looks them up by the same keys. One row is added per
+        /// series slot, including null ones, so the row count matches the loops that read the grid.
         /// </summary>
         private System.Data.DataTable GenerateMappingTable()
         {
             System.Data.DataTable mappingTable = new System.Data.DataTable();
-            mappingTable.Columns.Add(L, typeof(string));
-            mappingTable.Columns.Add(T, typeof(string));
-            mappingTable.Columns.Add(S, typeof(string));
+            mappingTable.Columns.Add(mappingTypeColumn, typeof(string));
+            mappingTable.Columns.Add(targetColumn, typeof(string));
+            mappingTable.Columns.Add(sourceColumn, typeof(string));
 
             // Add row for Date first
             System.Data.DataRow row = mappingTable.NewRow();
-            row[L] = "Date";
+            row[mappingTypeColumn] = "Date";
             mappingTable.Rows.Add(row);
 
             // Add rows for each chart
@@ -486,7 +483,7 @@ namespace PrintReady.Forms
                 for (int j = 0; j < m_baseChartMappings[i].ColumnMappings.Length; ++j)
                 {
                     row = mappingTable.NewRow();
-                    row[L] = "Chart " + (i + 1);
+                    row[mappingTypeColumn] = "Chart " + (i + 1);
                     mappingTable.Rows.Add(row);
                 }
             }
