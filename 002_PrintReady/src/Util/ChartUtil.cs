@@ -126,8 +126,8 @@ namespace PrintReady.Util
                    // two '$' signs. For example, 'Data'!$C$1 gives "C", which is column 3. That
                    // column is matched against OriginalColumnNumber below.
                    string cachedColRef = lineSeries.SeriesText.StringReference.Formula.Text;
-                   int di = cachedColRef.IndexOf("$") + 1;
-                   int ddi = ExcelUtil.GetColumnNumberFromLetter(cachedColRef.Substring(di, cachedColRef.IndexOf('$', di) - di));
+                   int columnStart = cachedColRef.IndexOf("$") + 1;
+                   int seriesColumnNumber = ExcelUtil.GetColumnNumberFromLetter(cachedColRef.Substring(columnStart, cachedColRef.IndexOf('$', columnStart) - columnStart));
 
                    CategoryAxisData dateAxisData = CreateSeriesCategoryAxisData(sheet.DataSheetName, sheet.DataRangeStart, sheet.DataRangeEnd, sheet.DateMapping.NewColumnNumber);
                    // CategoryAxisData is inserted ahead of Values because the chart schema orders
@@ -143,7 +143,7 @@ namespace PrintReady.Util
                    // axis.
                    foreach (ColumnMapping columnMapping in chartMapping.ColumnMappings)
                    {
-                       if (columnMapping.OriginalColumnNumber == ddi)
+                       if (columnMapping.OriginalColumnNumber == seriesColumnNumber)
                        {
                            SeriesText seriesText = CreateSeriesText(sheet.DataSheetName, columnMapping.NewColumnNumber);
                            lineSeries.ReplaceChild(seriesText, lineSeries.GetFirstChild<SeriesText>());
@@ -258,13 +258,13 @@ namespace PrintReady.Util
            Paragraph paragraph = new Paragraph();
            Run run = new Run();
 
-           ParagraphProperties paragraphProperties1 = new ParagraphProperties();
-           paragraphProperties1.Append(new DefaultRunProperties());
+           ParagraphProperties paragraphProperties = new ParagraphProperties();
+           paragraphProperties.Append(new DefaultRunProperties());
 
            run.Append(new RunProperties() { Language = "en-US" });
            run.Append(new DocumentFormat.OpenXml.Drawing.Text(titleText));
 
-           paragraph.Append(paragraphProperties1);
+           paragraph.Append(paragraphProperties);
            paragraph.Append(run);
 
            richText.Append(new BodyProperties());
