@@ -396,13 +396,13 @@ namespace PrintReady.Util
             // this workbook. Adding a part that already belongs to the same package would only add
             // a reference to that one part, so going through the scratch package produces a
             // separate copy.
-            SpreadsheetDocument mce = SpreadsheetDocument.Create(new MemoryStream(), spreadsheet.DocumentType);
-            WorkbookPart mceWorkbookPart = mce.AddWorkbookPart();
+            SpreadsheetDocument scratch = SpreadsheetDocument.Create(new MemoryStream(), spreadsheet.DocumentType);
+            WorkbookPart scratchWorkbookPart = scratch.AddWorkbookPart();
 
-            WorksheetPart mceWorksheetPart = mceWorkbookPart.AddPart(sourceSheetPart);
+            WorksheetPart scratchWorksheetPart = scratchWorkbookPart.AddPart(sourceSheetPart);
 
-            WorksheetPart newWorksheetPart = workbookPart.AddPart(mceWorksheetPart);
-            mce.Dispose();
+            WorksheetPart newWorksheetPart = workbookPart.AddPart(scratchWorksheetPart);
+            scratch.Dispose();
 
             //fix up table parts so no duplicates
             int numTableDefParts = sourceSheetPart.GetPartsCountOfType<TableDefinitionPart>();
@@ -433,9 +433,9 @@ namespace PrintReady.Util
                 {
                     PivotCacheDefinition pvtCacheDef = item.PivotCacheDefinition;
                     // A cache without a WorksheetSource throws here.
-                    var pvtSourceSheetName = pvtCacheDef.Descendants<CacheSource>().Where(s => s.WorksheetSource.Sheet == sheetToDelete).ToList();
+                    var pvtSourcesOnSheet = pvtCacheDef.Descendants<CacheSource>().Where(s => s.WorksheetSource.Sheet == sheetToDelete).ToList();
 
-                    if (pvtSourceSheetName.Count() > 0)
+                    if (pvtSourcesOnSheet.Count() > 0)
                         pivotCachePartRelIdMap.Add(item, item.ToString());
 
                 }
@@ -527,7 +527,7 @@ namespace PrintReady.Util
             foreach (TableDefinitionPart tableDef in worksheetPart.TableDefinitionParts)
             {
                 tableId++;
-                tableDef.Table.Id = (UInt32Value)(UInt32)tableId;
+                tableDef.Table.Id = (uint)tableId;
                 tableDef.Table.DisplayName = "CopiedTable" + tableId;
                 tableDef.Table.Name = "CopiedTable" + tableId;
                 tableDef.Table.Save();
