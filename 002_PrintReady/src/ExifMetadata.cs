@@ -178,7 +178,7 @@ namespace PrintReady
                 if (((ulong)GetMetaDataInfo(metaData, "/app1/ifd/exif/subifd:{uint=37378}") >> 32) == 0)
                     return DefaultValue;
                 double apertureValue = (double)ExtractExifDecimal((ulong)GetMetaDataInfo(metaData, "/app1/ifd/exif/subifd:{uint=37378}"));
-                double result = Math.Pow(2, (double)apertureValue / 2);
+                double result = Math.Pow(2, apertureValue / 2);
                 // The "#.#" format keeps at most one decimal and drops a trailing ".0".
                 return "f/" + result.ToString("#.#");
             } else

@@ -493,11 +493,11 @@ namespace PrintReady.Util
         /// <returns></returns>
         private static Row CreateRow(SheetData sheetData, uint rowNumber)
         {
-            Row newPart = new Row();
-            newPart.RowIndex = rowNumber;
+            Row newRow = new Row();
+            newRow.RowIndex = rowNumber;
             if (rowNumber == 1)
             {
-                sheetData.PrependChild(newPart);
+                sheetData.PrependChild(newRow);
             }
             else
             {
@@ -506,14 +506,14 @@ namespace PrintReady.Util
                 Row previousRow = sheetData.Elements<Row>().LastOrDefault(r => r.RowIndex.Value < rowNumber);
                 if (previousRow != null)
                 {
-                    sheetData.InsertAfter(newPart, previousRow);
+                    sheetData.InsertAfter(newRow, previousRow);
                 }
                 else
                 {
-                    sheetData.PrependChild(newPart);
+                    sheetData.PrependChild(newRow);
                 }
             }
-            return newPart;
+            return newRow;
         }
 
         /// <summary>
