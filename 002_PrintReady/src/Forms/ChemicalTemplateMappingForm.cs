@@ -126,7 +126,7 @@ namespace PrintReady.Forms
             bgWorker.ReportProgress(0, " ");
         }
 
-        private void TemplateMappingForm_Shown(object sender, EventArgs e)
+        private void ChemicalTemplateMappingForm_Shown(object sender, EventArgs e)
         {
             // With no templates found in the folder, the file browser opens right away.
             if (comboBoxTemplates.Items.Count <= 0)
@@ -275,10 +275,10 @@ namespace PrintReady.Forms
             if (IsFileInUse(templateFiles[comboBoxTemplates.SelectedItem.ToString()])) return;
             
             // The template is opened read-only only to list its sheet names.
-            using (SpreadsheetDocument SpreadsheetDocument = SpreadsheetDocument.Open(templateFiles[comboBoxTemplates.SelectedItem.ToString()], false))
+            using (SpreadsheetDocument document = SpreadsheetDocument.Open(templateFiles[comboBoxTemplates.SelectedItem.ToString()], false))
             {
                 // First access the main Workbook part, which contains all references.
-                DocumentFormat.OpenXml.Spreadsheet.Sheets sheets = SpreadsheetDocument.WorkbookPart.Workbook.Sheets;
+                DocumentFormat.OpenXml.Spreadsheet.Sheets sheets = document.WorkbookPart.Workbook.Sheets;
                 // Get the sheets and their respective IDs.
                 foreach (DocumentFormat.OpenXml.Spreadsheet.Sheet sheet in sheets)
                 {
@@ -545,7 +545,7 @@ namespace PrintReady.Forms
             this.MaximizeBox = false;
             this.Name = "ChemicalTemplateMappingForm";
             this.SizeGripStyle = System.Windows.Forms.SizeGripStyle.Hide;
-            this.Shown += new System.EventHandler(this.TemplateMappingForm_Shown);
+            this.Shown += new System.EventHandler(this.ChemicalTemplateMappingForm_Shown);
             this.groupBoxTemplateSelection.ResumeLayout(false);
             this.tableLayoutPanel.ResumeLayout(false);
             this.tableLayoutPanel.PerformLayout();

@@ -308,8 +308,8 @@ namespace PrintReady.Forms
             {
                 // FileShare.None fails while any other process holds the file open, which shows up
                 // as an IOException. Other exceptions, such as access denied, are not caught here.
-                FileStream Stream = System.IO.File.Open(filePath, FileMode.Open, FileAccess.Read, FileShare.None);
-                Stream.Close();
+                FileStream stream = System.IO.File.Open(filePath, FileMode.Open, FileAccess.Read, FileShare.None);
+                stream.Close();
             }
             catch (IOException)
             {
