@@ -100,7 +100,7 @@ namespace Tests.PrintReady
         }
 
         [Fact]
-        public void P1_GroupedWorkbookHasDataRowsAndOneChartSheetPerStationPointingAtItsRows()
+        public void GroupedWorkbookHasDataRowsAndOneChartSheetPerStationPointingAtItsRows()
         {
             string workbook = TestFiles.CopyTemplate("TimeSeries.xlsx");
             using (SpreadsheetDocument document = SpreadsheetDocument.Open(workbook, true))
@@ -135,7 +135,7 @@ namespace Tests.PrintReady
         }
 
         [Fact]
-        public void P1_MultipleDataSheetsGiveEachStationItsOwnDataSheetAndRange()
+        public void MultipleDataSheetsGiveEachStationItsOwnDataSheetAndRange()
         {
             string workbook = TestFiles.CopyTemplate("TimeSeries.xlsx");
             PrintReadySheet[] sheets = MakeSheets(workbook, Query(), true);
@@ -150,7 +150,7 @@ namespace Tests.PrintReady
         }
 
         [Fact]
-        public void P1_UngroupedChartReadsEveryDataRowAndCancellingLeavesNoSheets()
+        public void UngroupedChartReadsEveryDataRowAndCancellingLeavesNoSheets()
         {
             string workbook = TestFiles.CopyTemplate("TimeSeries.xlsx");
             Assert.True(SheetUtil.AddSheets(workbook, MakeSheets(workbook, Query(), false, null)));
@@ -166,7 +166,7 @@ namespace Tests.PrintReady
         }
 
         [Fact]
-        public void P1_TemplateMappingFormMarksTheQuerysNondetectsAndShowsAFailureWithoutClosing()
+        public void TemplateMappingFormMarksTheQuerysNondetectsAndShowsAFailureWithoutClosing()
         {
             List<string> messageBoxes = new List<string>();
             Action<Form> choose = dialog =>
@@ -191,7 +191,7 @@ namespace Tests.PrintReady
         }
 
         [Fact]
-        public void P2_ChartMappingFormPrefillsMatchesAndStaysOpenWhileARowIsUnmapped()
+        public void ChartMappingFormPrefillsMatchesAndStaysOpenWhileARowIsUnmapped()
         {
             using (ChartMappingForm form = new ChartMappingForm(new List<string> { "Calcium", "Chloride" }, new List<string> { "Sample Date" },
                 TestFiles.CopyTemplate("TimeSeries.xlsx"), "Data", "Chart"))
@@ -229,7 +229,7 @@ namespace Tests.PrintReady
         }
 
         [Fact]
-        public void P3_NondetectPointsGetTheirOwnMarkerSizeAndCancellationStops()
+        public void NondetectPointsGetTheirOwnMarkerSizeAndCancellationStops()
         {
             string workbook = TestFiles.CopyTemplate("Chemistry.xlsx");
             DataTable query = Query();
@@ -265,7 +265,7 @@ namespace Tests.PrintReady
         }
 
         [Fact]
-        public void P4_SlidesAreMadeFromTheTemplateSlideWithImageLegendsAndPlaceholders()
+        public void SlidesAreMadeFromTheTemplateSlideWithImageLegendsAndPlaceholders()
         {
             string presentation = TestFiles.CopyTemplate("Slides.pptx");
             string imagePath = Path.Combine(Path.GetDirectoryName(presentation), "chart.png");
@@ -309,7 +309,7 @@ namespace Tests.PrintReady
         }
 
         [Fact]
-        public void P5_PivotDataGetsARefreshingCacheAndTheQuotedQueryCommand()
+        public void PivotDataGetsARefreshingCacheAndTheQuotedQueryCommand()
         {
             string workbook = TestFiles.CopyTemplate("TimeSeries.xlsx");
 
