@@ -71,7 +71,7 @@ namespace PrintReady
             foreach (string tag in tagList)
             {
                 var sp = new Shape();
-                var spPr = new NonVisualShapeProperties(new NonVisualDrawingProperties { Id = shapeId, Name = "ZALNEVEXTag" + shapeId }, new NonVisualShapeDrawingProperties() { TextBox = true }, new ApplicationNonVisualDrawingProperties());
+                var nvSpPr = new NonVisualShapeProperties(new NonVisualDrawingProperties { Id = shapeId, Name = "ZALNEVEXTag" + shapeId }, new NonVisualShapeDrawingProperties() { TextBox = true }, new ApplicationNonVisualDrawingProperties());
 
                 var shapeProp = new ShapeProperties();
 
@@ -131,7 +131,7 @@ namespace PrintReady
                 textBody.Append(lstStyle);
                 textBody.Append(paragraphTag);
 
-                sp.Append(spPr);
+                sp.Append(nvSpPr);
                 sp.Append(shapeProp);
                 sp.Append(textBody);
 
