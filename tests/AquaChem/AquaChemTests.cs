@@ -66,7 +66,7 @@ namespace Tests.AquaChem
         }
 
         [Fact]
-        public void A1_ShowFormMakesTheChemistryWorkbookOfTheChosenStationsWithNondetectMarkers()
+        public void ShowFormMakesTheChemistryWorkbookOfTheChosenStationsWithNondetectMarkers()
         {
             // the template's three series: Calcium, Chloride and Sodium
             DataTable samples = PrintReadyJobTests.Query();
@@ -90,7 +90,7 @@ namespace Tests.AquaChem
         }
 
         [Fact]
-        public void A1_AMissingProjectShowsTheErrorBoxAndWritesNothing()
+        public void AMissingProjectShowsTheErrorBoxAndWritesNothing()
         {
             int workbooks = Directory.GetFiles(Path.GetTempPath(), "Chemistry*.xlsx").Length;
             List<string> messageBoxes = new List<string>();
